@@ -1,0 +1,16 @@
+using NordeVik.GameScripts;
+using UnityEngine;
+using StateMachines.Application;
+
+namespace StateMachines.Application
+{
+    class ApplicationStateMachine : StateMachine
+    {
+
+        public ApplicationStateMachine()
+        {
+            StartStateMachine(new State_Welcome());
+        }
+    }
+
+}
