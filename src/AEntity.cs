@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 实体基类
 /// </summary>
-public class AEntity : MonoBehaviour
+public partial class AEntity : MonoBehaviour
 {
     /// <summary>
     /// 如果提升了计算效率则设为false
@@ -29,7 +29,7 @@ public class AEntity : MonoBehaviour
     /// 当销毁之前，引发事件并允许通过该事件为销毁添加条件，只要有一个条件不处于满足状态，
     /// 按照一个类型只允许添加一个逻辑，不接受重复类型的方式，该对象不会被销毁
     /// </summary>
-    public GameEvent<AEntity> OnBeforDestroy = delegate { return true; };
+    public GameEvent<AEntity, bool> OnBeforDestroy = delegate { return true; };
 
 
     /// <summary>
@@ -70,22 +70,5 @@ public class AEntity : MonoBehaviour
         {
             destroyTime = value;
         }
-    }
-    /// <summary>
-    /// 销毁自身
-    /// </summary>
-    public void DestroyEntity()
-    {
-        // The OnAutoDestroy event fires after Destroy is requested; the object is actually removed
-        // at the end of the frame, so handlers can still read it.
-        Destroy(gameObject);
-        if (null != OnAutoDestroy)
-        {
-            OnAutoDestroy(this);
-        }
-    }
-
-    internal virtual void Init()
-    {
     }
 }

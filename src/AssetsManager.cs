@@ -5,7 +5,6 @@
  */
 using System.Collections;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 class AssetsManager : MonoBehaviour

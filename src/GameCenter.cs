@@ -1,10 +1,6 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 
-public delegate void GameCenterSign(bool isSigned);
-public delegate void UploadLeaderboard(bool s);
-public delegate void UploadAchievement(bool r);
 /// <summary>
 /// Lazily created singleton holding sign-in state and the last leaderboard figures read; not a
 /// MonoBehaviour, so it never receives Unity messages.

@@ -44,4 +44,6 @@ public enum UnlockType {
     ShareInternet = 2,
     RateApp = 3,
     None = 4,
+    CarSeries = 5,
+    ColorSeries = 6,
 }

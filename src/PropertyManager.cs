@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NordeVik.GameScripts;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using UnityEngine;
 using UnityEngine.Purchasing;
 

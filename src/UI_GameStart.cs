@@ -10,7 +10,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Extension;
 
 class UI_GameStart : AUIBase
 {

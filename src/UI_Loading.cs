@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using UnityEngine;
 
 class UI_Loading : AUIBase

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using UnityEngine.Events;
-using GALRALOR_UnityLibrary;
 
 /// <summary>
 /// Pause popup; time is paused while it is open and resumes when it closes.

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using UnityEngine.Events;
-using GALRALOR_UnityLibrary;
 
 /// <summary>
 /// Settings popup; each option has a pair of buttons and only one of the pair is shown.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GALRALOR_UnityLibrary;
 
 /// <summary>
 /// Win popup; it pauses time and shows the current and next level.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ZYAdAggregate;
+using static ZYAdAggregate;
 using UnityEngine;
 
 /// <summary>

@@ -8,7 +8,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class ZYAdAggregateExample : MonoBehaviour
 {

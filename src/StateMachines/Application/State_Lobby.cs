@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using UnityEngine;
 using StateMachines.Lobby;
 using DG.Tweening;

@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using StateMachines.Game;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using StateMachines.Game.GameRound;
-using PathologicalGames;
 using System;
-using GALRALOR_UnityLibrary;
 using DG.Tweening;
 using UnityEngine.Events;
 

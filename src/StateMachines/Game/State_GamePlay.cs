@@ -1,7 +1,5 @@
 using UnityEngine;
-using PathologicalGames;
 using DG.Tweening;
-using GALRALOR_UnityLibrary;
 
 namespace StateMachines.Game
 {

@@ -1,5 +1,4 @@
 using StateMachines.Application;
-using NordeVik.GameScripts;
 using UnityEngine;
 
 namespace StateMachines.Lobby

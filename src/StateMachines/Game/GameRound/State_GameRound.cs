@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using StateMachines.Application;
 
 namespace StateMachines.Game.GameRound

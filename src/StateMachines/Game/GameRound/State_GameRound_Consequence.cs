@@ -1,4 +1,3 @@
-using NordeVik.GameScripts;
 using UnityEngine;
 
 namespace StateMachines.Game.GameRound
