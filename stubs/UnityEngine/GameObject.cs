@@ -83,21 +83,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool ActiveSelfChain
-        {
-            get
-            {
-                for (Transform t = m_Transform; t != null; t = t.parentTransform)
-                {
-                    if (!t.gameObject.activeSelf_)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
-        }
-
         public void SetActive(bool value)
         {
             if (activeSelf_ == value)
@@ -221,9 +206,13 @@ namespace UnityEngine
             return result.ToArray();
         }
 
+        /// <summary>
+        /// The object itself is searched whatever its state; below it, inactive objects only when
+        /// asked.
+        /// </summary>
         private static void Collect<T>(GameObject go, bool includeInactive, List<T> result, bool first)
         {
-            if (!includeInactive && !(first ? go.ActiveSelfChain : go.activeSelf_))
+            if (!includeInactive && !first && !go.activeSelf_)
             {
                 return;
             }

@@ -178,6 +178,10 @@ namespace UnityEngine
         private static void SetConstructing(GameObject go, bool value)
         {
             go.constructing = value;
+            foreach (Transform child in go.transform.children)
+            {
+                SetConstructing(child.gameObject, value);
+            }
         }
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)

@@ -198,6 +198,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A segment that starts inside a collider does not hit it.
+    /// </summary>
     public class SphereCollider : Collider
     {
         [SerializeField]
@@ -228,7 +231,7 @@ namespace UnityEngine
             float c = Vector3.Dot(m, m) - r * r;
             if (c <= 0)
             {
-                return true;
+                return false;
             }
             float disc = b * b - c;
             if (b > 0 || disc < 0)
@@ -311,7 +314,7 @@ namespace UnityEngine
                 }
             }
             distance = enter * maxDistance;
-            return true;
+            return enter > 0;
         }
     }
 
@@ -355,6 +358,23 @@ namespace UnityEngine
             return !c.destroyed && c.gameObject.activeInHierarchy;
         }
 
+        private static List<(Collider collider, Rigidbody body, Vector3 center, float radius)> snapshot;
+        private static int snapshotFrame = -1;
+
+        /// <summary>
+        /// The enabled colliders as they stand after this frame's step or, before it, as the frame
+        /// began; queries check a candidate again before they report it.
+        /// </summary>
+        private static List<(Collider collider, Rigidbody body, Vector3 center, float radius)> Snapshot()
+        {
+            if (snapshotFrame != Time.frameCount)
+            {
+                snapshot = ActiveColliders();
+                snapshotFrame = Time.frameCount;
+            }
+            return snapshot;
+        }
+
         private static List<(Collider collider, Rigidbody body, Vector3 center, float radius)> ActiveColliders()
         {
             colliders.RemoveAll(c => c.destroyed);
@@ -391,6 +411,8 @@ namespace UnityEngine
                 }
             }
             var active = ActiveColliders();
+            snapshot = active;
+            snapshotFrame = Time.frameCount;
             contacts.RemoveWhere(pair => !StillTouching(pair.Item1, pair.Item2));
             var started = new List<(Collider, Collider)>();
             foreach (var a in active)
@@ -516,11 +538,11 @@ namespace UnityEngine
             Vector3 direction = segment / length;
             bool found = false;
             float best = float.MaxValue;
-            foreach (var c in ActiveColliders())
+            foreach (var c in Snapshot())
             {
                 Vector3 toCenter = c.center - start;
                 float along = Mathf.Clamp(Vector3.Dot(toCenter, direction), 0, length);
-                if ((start + direction * along - c.center).magnitude > c.radius)
+                if ((start + direction * along - c.center).magnitude > c.radius || !c.collider.enabled || !Live(c.collider))
                 {
                     continue;
                 }
