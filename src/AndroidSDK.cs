@@ -282,6 +282,9 @@ public class AndroidSDK : MonoBehaviour
             // other text means off.
             if (BANNER.Equals("1"))
             {
+                AndroidJavaClass ajObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = ajObject.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("ShowBannerAd");
             }
         }
         catch (Exception e)
@@ -299,6 +302,9 @@ public class AndroidSDK : MonoBehaviour
         {
             if (BANNER.Equals("1"))
             {
+                AndroidJavaClass ajObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = ajObject.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("DestroyBannerAd");
             }
         }
         catch (Exception e)
@@ -320,6 +326,9 @@ public class AndroidSDK : MonoBehaviour
             }
             if (INTERSTITIAL.Equals("1"))
             {
+                AndroidJavaClass ajObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = ajObject.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("ShowInterstitialAd");
             }
         }
         catch (Exception e)
@@ -341,6 +350,9 @@ public class AndroidSDK : MonoBehaviour
             }
             if (VIDEO.Equals("1"))
             {
+                AndroidJavaClass ajObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = ajObject.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("ShowVideoAd");
             }
         }
         catch (Exception e)
