@@ -86,9 +86,22 @@ static class Program
                 break;
             case "drag":
                 float[] xy = arg.Split(' ').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                if (!Input.GetKey(KeyCode.Mouse0))
+                {
+                    // The finger goes down at the screen's centre, then moves to the point.
+                    Host.SetPointer(new Vector2(Screen.width / 2, Screen.height / 2), false);
+                    Host.SetKey(KeyCode.Mouse0, true);
+                    Host.Frame();
+                }
                 Host.SetPointer(new Vector2(xy[0], xy[1]), false);
-                Host.SetKey(KeyCode.Mouse0, true);
                 Host.Frame();
+                break;
+            case "chase":
+                string[] chase = arg.Split(' ');
+                Chase(chase[0], float.Parse(chase[1], CultureInfo.InvariantCulture));
+                break;
+            case "hunt":
+                Hunt(float.Parse(arg, CultureInfo.InvariantCulture));
                 break;
             case "release":
                 Host.SetKey(KeyCode.Mouse0, false);
@@ -127,6 +140,69 @@ static class Program
                 break;
         }
         return true;
+    }
+
+    /// <summary>
+    /// For the given seconds, holds the pointer pushed from the screen's centre toward the ball
+    /// whose name tag reads the name, as a player steering by sight would.
+    /// </summary>
+    static void Chase(string name, float seconds)
+    {
+        var center = new Vector2(Screen.width / 2, Screen.height / 2);
+        if (!Input.GetKey(KeyCode.Mouse0))
+        {
+            Host.SetPointer(center, false);
+            Host.SetKey(KeyCode.Mouse0, true);
+            Host.Frame();
+        }
+        for (int i = 0; i < seconds * Host.FrameRate && !Host.QuitRequested; i++)
+        {
+            Ball target = NameManager.Instance.NameList.Keys.FirstOrDefault(b => b != null && NameManager.Instance.GetName(b) == name);
+            Ball player = GameMain.Instance.Player;
+            if (target != null && player != null && Camera.main != null)
+            {
+                Vector2 toward = Camera.main.WorldToScreenPoint(target.transform.position) - Camera.main.WorldToScreenPoint(player.transform.position);
+                Host.SetPointer(center + toward.normalized * 270, false);
+            }
+            Host.Frame();
+        }
+    }
+
+    /// <summary>
+    /// For the given seconds, steers as a player would by sight: away from a bigger ball that is
+    /// close, else toward a smaller ball nearby, else toward food it can eat close by, else toward
+    /// a smaller ball further off, else toward any food.
+    /// </summary>
+    static void Hunt(float seconds)
+    {
+        var center = new Vector2(Screen.width / 2, Screen.height / 2);
+        if (!Input.GetKey(KeyCode.Mouse0))
+        {
+            Host.SetPointer(center, false);
+            Host.SetKey(KeyCode.Mouse0, true);
+            Host.Frame();
+        }
+        var foods = (Food[])UnityEngine.Object.FindObjectsOfType(typeof(Food));
+        for (int i = 0; i < seconds * Host.FrameRate && !Host.QuitRequested; i++)
+        {
+            Ball player = GameMain.Instance.Player;
+            if (player != null)
+            {
+                Vector3 at = player.transform.position;
+                var others = GameMain.Instance.allBall.Where(b => b != null && b != player && b.Alive).OrderBy(b => (b.transform.position - at).magnitude).ToList();
+                Ball threat = others.FirstOrDefault(b => b.Radius >= player.Radius && (b.transform.position - at).magnitude < 20 + b.Radius);
+                Ball prey = others.FirstOrDefault(b => b.Radius < player.Radius && (b.transform.position - at).magnitude < 40);
+                Food food = foods.Where(f => f != null && f.gameObject.activeInHierarchy && !f.used && f.Radius < player.Radius)
+                    .OrderBy(f => (f.transform.position - at).magnitude).FirstOrDefault();
+                Ball far = others.FirstOrDefault(b => b.Radius < player.Radius);
+                Vector3 toward = threat != null ? at - threat.transform.position
+                    : prey != null ? prey.transform.position - at
+                    : food != null && (far == null || (food.transform.position - at).magnitude < 30 && others.Any(b => b.Radius >= player.Radius)) ? food.transform.position - at
+                    : far != null ? far.transform.position - at : Vector3.zero;
+                Host.SetPointer(center + new Vector2(toward.x, toward.z).normalized * 270, false);
+            }
+            Host.Frame();
+        }
     }
 
     /// <summary>
@@ -225,11 +301,18 @@ static class Program
         {
             parts.Add("mesh=" + filter.sharedMesh.name);
         }
+        cakeslice.Outline outline = go.GetComponentInChildren<cakeslice.Outline>();
+        if (outline != null)
+        {
+            parts.Add("outline=" + outline.enabled);
+        }
         InputField field = go.GetComponent<InputField>();
         if (field != null)
         {
             parts.Add("text=" + field.text);
         }
+        var children = go.transform.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name + "@" + c.position);
+        parts.Add("children=[" + string.Join(" ", children) + "]");
         Say(path + ": " + string.Join(" ", parts));
     }
 

@@ -56,7 +56,7 @@ class SceneCellPart : AEntity, IComparer<Food>
         {
             item.Init();
             item.gameObject.SetActive(true);
-            allScore=item.Score;
+            allScore += item.Score;
         }
     }
     /// <summary>

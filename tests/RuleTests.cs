@@ -152,6 +152,7 @@ public class RuleTests
         {
             ApplicationMain.Instance = settings.AddComponent<ApplicationMain>();
         }
+        typeof(Analyzed).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         var cell = new GameObject("Cell").AddComponent<SceneCellPart>();
         GameObject piece = Kit.Child(cell.gameObject, "Food");
         piece.transform.position = new Vector3(5, 0, 0);

@@ -38,6 +38,23 @@ namespace UnityEngine
             }
         }
 
+        private static readonly string[] frameMessages = { "Start", "Update", "LateUpdate", "OnBecameVisible", "OnBecameInvisible" };
+        private static readonly Dictionary<Type, MethodInfo[]> frameMethods = new Dictionary<Type, MethodInfo[]>();
+
+        /// <summary>
+        /// The messages sent every frame, looked up once per type.
+        /// </summary>
+        private static MethodInfo FrameMessage(MonoBehaviour behaviour, int index)
+        {
+            Type type = behaviour.GetType();
+            if (!frameMethods.TryGetValue(type, out MethodInfo[] methods))
+            {
+                methods = frameMessages.Select(m => FindMessage(type, m)).ToArray();
+                frameMethods[type] = methods;
+            }
+            return methods[index];
+        }
+
         internal static MethodInfo FindMessage(Type type, string name)
         {
             var key = (type, name);
@@ -62,9 +79,9 @@ namespace UnityEngine
         /// <summary>
         /// The objects of live behaviours that have any of the given messages.
         /// </summary>
-        internal static List<GameObject> Listeners(params string[] names)
+        internal static List<GameObject> VisibilityListeners()
         {
-            return behaviours.Where(b => !b.destroyed && names.Any(n => FindMessage(b.GetType(), n) != null))
+            return behaviours.Where(b => !b.destroyed && (FrameMessage(b, 3) != null || FrameMessage(b, 4) != null))
                 .Select(b => b.gameObject).Distinct().ToList();
         }
 
@@ -79,7 +96,11 @@ namespace UnityEngine
         /// </summary>
         internal static void Send(MonoBehaviour behaviour, string name, object[] args = null)
         {
-            MethodInfo method = FindMessage(behaviour.GetType(), name);
+            Invoke(behaviour, FindMessage(behaviour.GetType(), name), args);
+        }
+
+        private static void Invoke(MonoBehaviour behaviour, MethodInfo method, object[] args = null)
+        {
             if (method == null || behaviour.destroyed)
             {
                 return;
@@ -370,9 +391,9 @@ namespace UnityEngine
             invokes.Add((owner, method, Time.time + delay));
         }
 
-        private static IEnumerable<MonoBehaviour> Live()
+        private static bool Live(MonoBehaviour b)
         {
-            return behaviours.ToList().Where(b => !b.destroyed && b.enabledState && b.gameObject.activeInHierarchy);
+            return !b.destroyed && b.enabledState && b.gameObject.activeInHierarchy;
         }
 
         private static void RunStarts()
@@ -381,25 +402,26 @@ namespace UnityEngine
             while (again)
             {
                 again = false;
-                foreach (MonoBehaviour behaviour in Live())
+                foreach (MonoBehaviour behaviour in behaviours.ToArray())
                 {
-                    if (!behaviour.started && !behaviour.destroyed && behaviour.enabledState)
+                    if (!behaviour.started && Live(behaviour))
                     {
                         behaviour.started = true;
                         again = true;
-                        Send(behaviour, "Start");
+                        Invoke(behaviour, FrameMessage(behaviour, 0));
                     }
                 }
             }
         }
 
-        private static void Call(string message)
+        private static void Call(int message)
         {
-            foreach (MonoBehaviour behaviour in Live())
+            foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
-                if (behaviour.started && !behaviour.destroyed && behaviour.enabledState && behaviour.gameObject.activeInHierarchy)
+                MethodInfo method = FrameMessage(behaviour, message);
+                if (method != null && behaviour.started && Live(behaviour))
                 {
-                    Send(behaviour, message);
+                    Invoke(behaviour, method);
                 }
             }
         }
@@ -424,7 +446,7 @@ namespace UnityEngine
             Time.BeginFrame(unscaledDelta);
             Input.BeginFrame();
             RunStarts();
-            Call("Update");
+            Call(1);
             foreach (var invoke in invokes.Where(i => i.time <= Time.time).ToList())
             {
                 invokes.Remove(invoke);
@@ -435,7 +457,7 @@ namespace UnityEngine
             }
             ResumeCoroutines(false);
             Physics.Simulate(Time.deltaTime);
-            Call("LateUpdate");
+            Call(2);
             Renderer.UpdateVisibility();
             ResumeCoroutines(true);
             foreach (Object obj in destroyQueue.ToList())

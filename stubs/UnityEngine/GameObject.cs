@@ -163,7 +163,14 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return (T)(object)GetComponent(typeof(T));
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && c is T found)
+                {
+                    return found;
+                }
+            }
+            return default(T);
         }
 
         public Component GetComponent(Type type)
@@ -190,8 +197,31 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
+            return FindInChildren<T>(this, includeInactive, true);
+        }
+
+        private static T FindInChildren<T>(GameObject go, bool includeInactive, bool first)
+        {
+            if (!includeInactive && !first && !go.activeSelf_)
+            {
+                return default(T);
+            }
+            foreach (Component c in go.components)
+            {
+                if (!c.destroyed && c is T found)
+                {
+                    return found;
+                }
+            }
+            foreach (Transform child in go.transform.children)
+            {
+                T found = FindInChildren<T>(child.gameObject, includeInactive, false);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default(T);
         }
 
         public T[] GetComponentsInChildren<T>()

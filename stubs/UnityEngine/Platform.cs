@@ -354,7 +354,7 @@ namespace UnityEngine
 
         public static void Save()
         {
-            File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)), Encoding.UTF8);
+            File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)), new UTF8Encoding(false));
         }
 
         internal static void Reload()

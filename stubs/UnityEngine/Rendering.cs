@@ -136,7 +136,7 @@ namespace UnityEngine
         internal static void UpdateVisibility()
         {
             Camera camera = Camera.main;
-            foreach (GameObject go in Engine.Listeners("OnBecameVisible", "OnBecameInvisible"))
+            foreach (GameObject go in Engine.VisibilityListeners())
             {
                 Renderer renderer = go.GetComponent<Renderer>();
                 if (renderer == null)

@@ -24,40 +24,104 @@ namespace UnityEngine
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
+        private bool dirty = true;
+        private Vector3 worldPosition;
+        private Quaternion worldRotation;
+        private Vector3 worldScale;
+
+        /// <summary>
+        /// The world pose is cached; a change of pose or parent marks this transform and those
+        /// below it for recomputing. Below a marked transform all are marked.
+        /// </summary>
+        private void MarkDirty()
+        {
+            if (dirty)
+            {
+                return;
+            }
+            dirty = true;
+            foreach (Transform child in children)
+            {
+                child.MarkDirty();
+            }
+        }
+
+        private void Refresh()
+        {
+            if (!dirty)
+            {
+                return;
+            }
+            if (parentTransform == null)
+            {
+                worldPosition = m_LocalPosition;
+                worldRotation = m_LocalRotation;
+                worldScale = m_LocalScale;
+            }
+            else
+            {
+                parentTransform.Refresh();
+                worldPosition = parentTransform.TransformPoint(m_LocalPosition);
+                worldRotation = parentTransform.worldRotation * m_LocalRotation;
+                worldScale = Vector3.Scale(parentTransform.worldScale, m_LocalScale);
+            }
+            dirty = false;
+        }
+
         public Vector3 localPosition
         {
             get { return m_LocalPosition; }
-            set { m_LocalPosition = value; }
+            set
+            {
+                m_LocalPosition = value;
+                MarkDirty();
+            }
         }
 
         public Quaternion localRotation
         {
             get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
+            set
+            {
+                m_LocalRotation = value;
+                MarkDirty();
+            }
         }
 
         public Vector3 localScale
         {
             get { return m_LocalScale; }
-            set { m_LocalScale = value; }
+            set
+            {
+                m_LocalScale = value;
+                MarkDirty();
+            }
         }
 
         public Vector3 localEulerAngles
         {
             get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
+            set { localRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 position
         {
-            get { return parentTransform == null ? m_LocalPosition : parentTransform.TransformPoint(m_LocalPosition); }
-            set { m_LocalPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+            get
+            {
+                Refresh();
+                return worldPosition;
+            }
+            set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
         }
 
         public Quaternion rotation
         {
-            get { return parentTransform == null ? m_LocalRotation : parentTransform.rotation * m_LocalRotation; }
-            set { m_LocalRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+            get
+            {
+                Refresh();
+                return worldRotation;
+            }
+            set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
         public Vector3 eulerAngles
@@ -68,7 +132,11 @@ namespace UnityEngine
 
         public Vector3 lossyScale
         {
-            get { return parentTransform == null ? m_LocalScale : Vector3.Scale(parentTransform.lossyScale, m_LocalScale); }
+            get
+            {
+                Refresh();
+                return worldScale;
+            }
         }
 
         public Vector3 forward
@@ -104,15 +172,15 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 point)
         {
-            Vector3 p = m_LocalRotation * Vector3.Scale(m_LocalScale, point) + m_LocalPosition;
-            return parentTransform == null ? p : parentTransform.TransformPoint(p);
+            Refresh();
+            return worldPosition + worldRotation * Vector3.Scale(worldScale, point);
         }
 
         public Vector3 InverseTransformPoint(Vector3 point)
         {
-            Vector3 p = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
-            p = Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition);
-            return new Vector3(Divide(p.x, m_LocalScale.x), Divide(p.y, m_LocalScale.y), Divide(p.z, m_LocalScale.z));
+            Refresh();
+            Vector3 p = Quaternion.Inverse(worldRotation) * (point - worldPosition);
+            return new Vector3(Divide(p.x, worldScale.x), Divide(p.y, worldScale.y), Divide(p.z, worldScale.z));
         }
 
         private static float Divide(float a, float b)
@@ -134,7 +202,7 @@ namespace UnityEngine
         {
             if (relativeTo == Space.Self)
             {
-                m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
+                localRotation = m_LocalRotation * Quaternion.Euler(eulers);
             }
             else
             {
@@ -167,17 +235,17 @@ namespace UnityEngine
             {
                 return;
             }
-            Vector3 worldPosition = position;
-            Quaternion worldRotation = rotation;
-            Vector3 worldScale = lossyScale;
+            Vector3 place = position;
+            Quaternion turn = rotation;
+            Vector3 scale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             AttachTo(newParent);
             if (worldPositionStays)
             {
-                position = worldPosition;
-                rotation = worldRotation;
+                position = place;
+                rotation = turn;
                 Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
-                m_LocalScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
+                localScale = new Vector3(Divide(scale.x, parentScale.x), Divide(scale.y, parentScale.y), Divide(scale.z, parentScale.z));
             }
             bool nowActive = gameObject.activeInHierarchy;
             if (!wasActive && nowActive)
@@ -205,6 +273,7 @@ namespace UnityEngine
                 Engine.Roots.Remove(this);
             }
             parentTransform = newParent;
+            MarkDirty();
             if (newParent != null)
             {
                 newParent.children.Add(this);
