@@ -117,6 +117,16 @@ static class Program
             case "type":
                 Type(arg);
                 break;
+            case "open":
+                // Opens a panel by name as the game's code does; the win popup leads on to the next
+                // level.
+                AUIBase panel = UIManager.Instance.GetUI(arg, true);
+                if (panel is UI_Win win)
+                {
+                    win.Init(GameMain.Instance.NextLevel);
+                }
+                Host.Frame();
+                break;
             case "show":
                 Show(arg);
                 break;

@@ -68,6 +68,7 @@ public class GameCenterManager
     ILeaderboard obj;
 
     void Init () {
+		Social.localUser.Authenticate(HandleAuthenticated);
 	}
 	GameCenterSign InitCallback;
 	/// <summary>
@@ -162,6 +163,7 @@ public class GameCenterManager
 	public void ReportScore (int Score,UploadLeaderboard UploadCallback) {
 		uploadScoreCallback=UploadCallback;
 		if (Social.localUser.authenticated) {
+			Social.ReportScore(Score, LeaderboardId, HandleScoreReported);
 		} else {
 			uploadScoreCallback(false);
 		}

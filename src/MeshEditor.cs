@@ -29,6 +29,10 @@ public class MeshEditor : MonoBehaviour
     }
     void CheckPath(string path, string folder)
     {
-        
+        string full = System.IO.Path.Combine(path, folder);
+        if (!System.IO.Directory.Exists(full))
+        {
+            System.IO.Directory.CreateDirectory(full);
+        }
     }
 }

@@ -173,6 +173,7 @@ internal class UI_GameEnd : AUIBase
     }
     private void SeeVideo()
     {
+        SDKTool.ShowVideo(VideoCallBack, VideoCancelBack);
     }
     private void VideoCallBack(bool result)
     {

@@ -45,6 +45,8 @@ internal class UI_GamePlay : AUIBase
     private void Awake()
     {
         instance = this;
+        pauseBtn = transform.Find("PauseBtn").GetComponent<Button>();
+        pauseBtn.onClick.AddListener(OnUIPause);
         flowScores.Add(addScore);
         // Replaces any serialized configs with the first ten entries of GameDefine.Kill_CONFIG,
         // which must hold at least ten.

@@ -197,6 +197,11 @@ class UI_Skin : AUIBase
 
     void RemoveAD()
     {
+        lockUI = true;
+        UIManager.Instance.GetUI("UI_Loading", true);
+        purchaseManager.success = Success;
+        purchaseManager.failed = Failed;
+        purchaseManager.OnPurchaseClicked(removeID);
     }
 
     void Success(string id)

@@ -119,8 +119,8 @@ public class MatchTests
         float first = (camera[0] - player[0]).magnitude, last = (camera.Last() - player.Last()).magnitude;
         Assert.True(last > first + 3, first + " " + last);
         Assert.True(Vector3.Distance(new Vector3(player.Last().x, 0, player.Last().z), new Vector3(camera.Last().x, 0, camera.Last().z)) < last);
-        var pointers = Regex.Matches(output, @"> Manager/MonsterIndicator:.*children=\[(.*)\]").Select(m => m.Groups[1].Value.Split(' ', System.StringSplitOptions.RemoveEmptyEntries).Length).ToList();
-        var rivals = Regex.Matches(output, @"> Manager/EnemyManager:.*children=\[(.*)\]").Select(m => m.Groups[1].Value.Split(' ').Length).ToList();
+        var pointers = Regex.Matches(output, @"> Manager/MonsterIndicator:.*children=\[(.*)\]").Select(m => Regex.Matches(m.Groups[1].Value, "@").Count).ToList();
+        var rivals = Regex.Matches(output, @"> Manager/EnemyManager:.*children=\[(.*)\]").Select(m => Regex.Matches(m.Groups[1].Value, "@").Count).ToList();
         Assert.Equal(rivals[0], pointers[0]);
         Assert.Contains(pointers.Zip(rivals), p => p.First < p.Second);
         Assert.Contains("outline=True", output);
@@ -156,6 +156,17 @@ public class MatchTests
         {
             Assert.Contains(pref + "\n", Saved(save));
         }
+    }
+
+    [Fact]
+    public void ClearingEveryRivalEndsTheMatchBeforeTheCountdown()
+    {
+        string output = GameRun.Run(GameRun.NewSave(), Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 40)) + "wait 1; show Canvas/UI_GameEnd", seed: 36);
+        int last = output.IndexOf("玩家碾碎了Haruto");
+        Assert.True(output.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:13") < last && last < output.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"), output);
+        Assert.Equal(6, Regex.Matches(output, "碾碎了(?!玩家)").Count);
+        Assert.DoesNotContain("Time/Text: 00:0", output);
+        Assert.Contains("> Canvas/UI_GameEnd/Rank: 1", output);
     }
 
     [Fact]

@@ -204,7 +204,7 @@ namespace UnityEngine.SocialPlatforms
     }
 
     /// <summary>
-    /// The local player, never signed in: authentication answers false.
+    /// The local player, never signed in: authentication answers false on the next frame.
     /// </summary>
     internal class LocalUser : ILocalUser
     {
@@ -235,8 +235,11 @@ namespace UnityEngine.SocialPlatforms
 
         public void Authenticate(Action<bool> callback)
         {
-            Debug.Log("Social: sign-in refused");
-            callback(false);
+            Engine.Later(() =>
+            {
+                Debug.Log("Social: sign-in refused");
+                callback(false);
+            });
         }
     }
 

@@ -386,6 +386,16 @@ namespace UnityEngine
             }
         }
 
+        private static readonly List<Action> later = new List<Action>();
+
+        /// <summary>
+        /// Runs the action at the start of the next frame, as a service answers a request.
+        /// </summary>
+        internal static void Later(Action action)
+        {
+            later.Add(action);
+        }
+
         internal static void Invoke(MonoBehaviour owner, string method, float delay)
         {
             invokes.Add((owner, method, Time.time + delay));
@@ -445,6 +455,11 @@ namespace UnityEngine
             InFrame = true;
             Time.BeginFrame(unscaledDelta);
             Input.BeginFrame();
+            foreach (Action action in later.ToArray())
+            {
+                later.Remove(action);
+                action();
+            }
             RunStarts();
             Call(1);
             foreach (var invoke in invokes.Where(i => i.time <= Time.time).ToList())

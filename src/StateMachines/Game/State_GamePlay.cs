@@ -74,9 +74,25 @@ namespace StateMachines.Game
         }
         private void GoRestart()
         {//重新开始
+            ClearMatch();
+            next = new State_GameInit();
+            this.stateMachine.ChangeState(this);
         }
         private void GoLobby()
         {//返回主城
+            ClearMatch();
+            this.stateMachine.StateOver();
+        }
+        /// <summary>
+        /// Clears the balls and items as State_GameEnd does; the game-over callback goes first, so
+        /// the crushed player does not open the result.
+        /// </summary>
+        private void ClearMatch()
+        {
+            GameMain.Instance.gameOver = null;
+            EnemyManager.Instance.DestoryAll();
+            PlayerManager.Instance.DestoryAll();
+            ItemManager.Instance.IsCanCreat = false;
         }
     }
 }
