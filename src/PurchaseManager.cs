@@ -138,7 +138,8 @@ public class PurchaseManager : MonoBehaviour, IStoreListener {
     public void OnRestore()
     {
         if (Application.platform == RuntimePlatform.OSXEditor ||
-            Application.platform == RuntimePlatform.WindowsEditor)
+            Application.platform == RuntimePlatform.WindowsEditor ||
+            Application.platform == RuntimePlatform.LinuxEditor)
         {
             Debug.Log("Restore success!");
         }

@@ -184,6 +184,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void GeneratedNamesComeFromTheirRegion()
+    {
+        var words = GenerateChineseWords.Instance();
+        foreach (var (area, first, last) in new[] { (AreaCountry.china, 1, 8), (AreaCountry.japan, 9, 14), (AreaCountry.south_Korea, 15, 20), (AreaCountry.west_Country, 21, 28) })
+        {
+            AreaPerson person = words.GenerateChineseWord(area);
+            Assert.Equal(area, person.mArea);
+            Assert.InRange(person.mId, first, last);
+        }
+        Assert.Equal(AreaCountry.west_Country, words.GenerateChineseWord(AreaCountry.None).mArea);
+    }
+
+    [Fact]
     public void StateMachineRefusesANullNextState()
     {
         var log = new List<string>();

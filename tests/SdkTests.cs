@@ -228,12 +228,9 @@ public class SdkTests
         Assert.False(store.isRestore);
         Assert.Equal(new[] { "gold500", "123" }, bought);
 
-        // The editor branch names only the OSX and Windows editors; on LinuxEditor the store path
-        // runs and refuses the platform.
         log = Kit.Capture(store.OnRestore);
-        Assert.Contains("触发恢复", log);
-        Assert.Contains("恢复购买失败. 不支持这个平台. 当前平台 = LinuxEditor", log);
-        Assert.DoesNotContain("Restore success!", log);
+        Assert.Contains("Restore success!", log);
+        Assert.DoesNotContain("触发恢复", log);
         Assert.False(store.isRestore);
         UnityEngine.Object.DestroyImmediate(go);
     }
@@ -324,6 +321,55 @@ public class SdkTests
         var reader = new BinaryReader(new MemoryStream(stream.ToArray()));
         Assert.Equal((2, 1, "k"), ((int)reader.ReadByte(), reader.ReadInt32(), reader.ReadString()));
         Assert.Equal((3, 3, "v"), ((int)reader.ReadByte(), (int)reader.ReadByte(), reader.ReadString()));
+    }
+
+    [Fact]
+    public void SdkDemoScreensFollowTheirEvents()
+    {
+        var adDemo = new GameObject("AdDemo");
+        adDemo.SetActive(false);
+        var tools = adDemo.AddComponent<ZYTools>();
+        var example = adDemo.AddComponent<ZYAdAggregateExample>();
+        example.zyTools = tools;
+        example.zyAd = adDemo.AddComponent<ZYAdAggregate>();
+        example.outputText = new GameObject("Output").AddComponent<UnityEngine.UI.Text>();
+        example.showBannerButton = new GameObject("Banner").AddComponent<UnityEngine.UI.Button>();
+        example.hideBannerButton = new GameObject("Hide").AddComponent<UnityEngine.UI.Button>();
+        example.showInterstitialButton = new GameObject("Interstitial").AddComponent<UnityEngine.UI.Button>();
+        example.showVideoButton = new GameObject("Video").AddComponent<UnityEngine.UI.Button>();
+        adDemo.SetActive(true);
+        Assert.Equal("正在初始化ZYSDK", example.outputText.text);
+        Assert.False(example.showBannerButton.interactable || example.showVideoButton.interactable);
+        var noFill = new List<string>();
+        example.zyAd.kAdFailToReceiveEvent += config => noFill.Add(config.zoneName);
+        string log = Kit.Capture(() => adDemo.SendMessage("GetParamBack", "ok"));
+        Assert.Contains("ZYAdAggregate.RefreshRemoteConfigs Banner,Interstitial,Video", log);
+        Assert.Equal(new[] { "banner", "插屏", "视频" }, noFill);
+        Assert.Equal("聚合配置获取失败", example.outputText.text);
+        Assert.False(example.showVideoButton.interactable);
+
+        var sdkDemo = new GameObject("SdkDemo");
+        sdkDemo.SetActive(false);
+        var demo = sdkDemo.AddComponent<ZYSDKExample>();
+        demo.zyTools = sdkDemo.AddComponent<ZYTools>();
+        demo.outputText = example.outputText;
+        sdkDemo.SetActive(true);
+        log = Kit.Capture(() =>
+        {
+            demo.OnZYSDKShowBigPicButtonClicked();
+            demo.OnZYSDKRateButtonClicked();
+        });
+        Assert.DoesNotContain("Android", log);
+        demo.OnZYSDKCheckSecondReviewButtonClicked();
+        Assert.Equal("当前不处于复查状态", demo.outputText.text);
+        sdkDemo.SendMessage("RateBlock");
+        Assert.Equal("评论成功", demo.outputText.text);
+        sdkDemo.SendMessage("BigPicClose");
+        Assert.Equal("开屏广告已关闭", demo.outputText.text);
+        sdkDemo.SendMessage("GetParamError", "down");
+        Assert.Equal("在线参数错误", demo.outputText.text);
+        UnityEngine.Object.DestroyImmediate(adDemo);
+        UnityEngine.Object.DestroyImmediate(sdkDemo);
     }
 }
 

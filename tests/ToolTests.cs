@@ -295,4 +295,61 @@ public class ToolTests
         GameSave.Instance.OnMusicChange = null;
         UnityEngine.Object.DestroyImmediate(go);
     }
+
+    [Fact]
+    public void TimedEffectsCoinsAndLoadingLightsRunOnGameTime()
+    {
+        var trigger = new GameObject("Trigger").AddComponent<EffectTimeTrigger>();
+        trigger.timeLong = 0.2f;
+        int finished = 0;
+        trigger.OnFinish = () => finished++;
+        var coin = new GameObject("Coin").AddComponent<GoldMove>();
+        var end = new GameObject("End");
+        end.transform.position = new Vector3(10, 0, 0);
+        Kit.Set(coin, "end", end);
+        coin.MoveStart();
+        var loading = new GameObject("Loading");
+        loading.SetActive(false);
+        var lights = loading.AddComponent<UI_Loading>();
+        lights.light = new[] { new GameObject("A"), new GameObject("B") };
+        lights.timeLimit = 0.1f;
+        loading.SetActive(true);
+        var seen = new List<string>();
+        for (int i = 0; i < 15; i++)
+        {
+            Host.Frame();
+            seen.Add(string.Concat(lights.light.Select(l => l.activeSelf ? "1" : "0")));
+            if (i == 2)
+            {
+                Assert.InRange(coin.transform.position.x, 0.1f, 9.9f);
+            }
+        }
+        Assert.Equal(1, finished);
+        Assert.False(trigger.gameObject.activeSelf);
+        Assert.Equal((new Vector3(10, 0, 0), false), (coin.transform.position, coin.gameObject.activeSelf));
+        Assert.Contains("00", seen);
+        Assert.Equal("11", seen[2]);
+        Object.DestroyImmediate(loading);
+        Object.DestroyImmediate(end);
+    }
+
+    [Fact]
+    public void MeshMergeLaysOutItsFolders()
+    {
+        string old = System.IO.Directory.GetCurrentDirectory();
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ballgame-mesh-" + System.Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Assets", "MeshMerge", "Mesh"));
+        System.IO.Directory.SetCurrentDirectory(dir);
+        try
+        {
+            var editor = new GameObject("Editor").AddComponent<MeshEditor>();
+            typeof(MeshEditor).GetMethod("DoMeshMerge", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, null);
+            Assert.Equal(new[] { "Material", "Mesh", "Perfab", "Texture" }, System.IO.Directory.GetDirectories(System.IO.Path.Combine(dir, "Assets", "MeshMerge")).Select(System.IO.Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal));
+            Object.DestroyImmediate(editor.gameObject);
+        }
+        finally
+        {
+            System.IO.Directory.SetCurrentDirectory(old);
+        }
+    }
 }
