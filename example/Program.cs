@@ -96,10 +96,6 @@ static class Program
                 Host.SetPointer(new Vector2(xy[0], xy[1]), false);
                 Host.Frame();
                 break;
-            case "chase":
-                string[] chase = arg.Split(' ');
-                Chase(chase[0], float.Parse(chase[1], CultureInfo.InvariantCulture));
-                break;
             case "hunt":
                 Hunt(float.Parse(arg, CultureInfo.InvariantCulture));
                 break;
@@ -150,32 +146,6 @@ static class Program
                 break;
         }
         return true;
-    }
-
-    /// <summary>
-    /// For the given seconds, holds the pointer pushed from the screen's centre toward the ball
-    /// whose name tag reads the name, as a player steering by sight would.
-    /// </summary>
-    static void Chase(string name, float seconds)
-    {
-        var center = new Vector2(Screen.width / 2, Screen.height / 2);
-        if (!Input.GetKey(KeyCode.Mouse0))
-        {
-            Host.SetPointer(center, false);
-            Host.SetKey(KeyCode.Mouse0, true);
-            Host.Frame();
-        }
-        for (int i = 0; i < seconds * Host.FrameRate && !Host.QuitRequested; i++)
-        {
-            Ball target = NameManager.Instance.NameList.Keys.FirstOrDefault(b => b != null && NameManager.Instance.GetName(b) == name);
-            Ball player = GameMain.Instance.Player;
-            if (target != null && player != null && Camera.main != null)
-            {
-                Vector2 toward = Camera.main.WorldToScreenPoint(target.transform.position) - Camera.main.WorldToScreenPoint(player.transform.position);
-                Host.SetPointer(center + toward.normalized * 270, false);
-            }
-            Host.Frame();
-        }
     }
 
     /// <summary>

@@ -219,7 +219,7 @@ public class GALRALOR_Share : MonoBehaviour
     {
         if (appId != null)
         {
-
+            Application.OpenURL(Application.platform == RuntimePlatform.Android ? "market://details?id=" + appId : "itms-apps://itunes.apple.com/app/id" + appId);
         }
     }
 

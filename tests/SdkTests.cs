@@ -285,6 +285,7 @@ public class SdkTests
         share.ShareCallBack("cancel");
         share.ShareCallBack("Success");
         Assert.Equal(new[] { "shot", "ok", "fail", "fail", "ok" }, calls);
+        Assert.Contains("Application.OpenURL itms-apps://itunes.apple.com/app/id42", Kit.Capture(() => share.OpenComments("42")));
         UnityEngine.Object.DestroyImmediate(go);
         UnityEngine.Object.DestroyImmediate(fresh);
     }
