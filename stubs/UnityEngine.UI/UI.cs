@@ -145,13 +145,6 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2,
-    }
-
     /// <summary>
     /// A root canvas covers the screen: its RectTransform's rect and sizeDelta are the screen's.
     /// </summary>
@@ -159,19 +152,11 @@ namespace UnityEngine
     {
         [SerializeField]
         private Camera m_Camera;
-        [SerializeField]
-        private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
 
         public Camera worldCamera
         {
             get { return m_Camera; }
             set { m_Camera = value; }
-        }
-
-        public RenderMode renderMode
-        {
-            get { return m_RenderMode; }
-            set { m_RenderMode = value; }
         }
     }
 
@@ -212,11 +197,6 @@ namespace UnityEngine.UI
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public RectTransform rectTransform
-        {
-            get { return transform as RectTransform; }
         }
     }
 

@@ -15,7 +15,6 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Object> destroyQueue = new List<Object>();
-        private static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal static bool InFrame;
 
@@ -282,15 +281,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.finished = true;
-                coroutines.Remove(routine);
-            }
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines.Where(c => c.owner == owner).ToList())
@@ -396,11 +386,6 @@ namespace UnityEngine
             later.Add(action);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay)
-        {
-            invokes.Add((owner, method, Time.time + delay));
-        }
-
         private static bool Live(MonoBehaviour b)
         {
             return !b.destroyed && b.enabledState && b.gameObject.activeInHierarchy;
@@ -462,14 +447,6 @@ namespace UnityEngine
             }
             RunStarts();
             Call(1);
-            foreach (var invoke in invokes.Where(i => i.time <= Time.time).ToList())
-            {
-                invokes.Remove(invoke);
-                if (!invoke.owner.destroyed)
-                {
-                    Send(invoke.owner, invoke.method);
-                }
-            }
             ResumeCoroutines(false);
             Physics.Simulate(Time.deltaTime);
             Call(2);

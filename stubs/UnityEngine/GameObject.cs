@@ -408,19 +408,9 @@ namespace UnityEngine
             Engine.StopCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Engine.StopCoroutine(routine);
-        }
-
         public void StopAllCoroutines()
         {
             Engine.StopAllCoroutines(this);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Engine.Invoke(this, methodName, time);
         }
 
         public static void print(object message)

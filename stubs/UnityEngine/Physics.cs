@@ -323,11 +323,6 @@ namespace UnityEngine
         public Rigidbody rigidbody { get; internal set; }
         public Collider collider { get; internal set; }
         public GameObject gameObject { get; internal set; }
-
-        public Transform transform
-        {
-            get { return rigidbody != null ? rigidbody.transform : collider.transform; }
-        }
     }
 
     public struct RaycastHit
@@ -335,16 +330,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider != null ? collider.attachedRigidbody : null; }
-        }
     }
 
     public static class Physics

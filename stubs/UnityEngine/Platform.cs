@@ -16,9 +16,7 @@ namespace UnityEngine
         private static float timeScaleValue = 1;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
         public static float timeScale
@@ -30,8 +28,6 @@ namespace UnityEngine
         internal static void BeginFrame(float unscaledDelta)
         {
             frameCount++;
-            unscaledDeltaTime = unscaledDelta;
-            realtimeSinceStartup += unscaledDelta;
             deltaTime = unscaledDelta * timeScaleValue;
             time += deltaTime;
         }
@@ -388,18 +384,13 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static Object Load(string path, Type type)
         {
             if (registered.TryGetValue(path, out Object obj) && type.IsInstanceOfType(obj))
             {
                 return obj;
             }
-            if (type == typeof(TextAsset) || type == typeof(Object))
+            if (type == typeof(TextAsset))
             {
                 string file = Path.Combine(folder, path + ".txt");
                 if (File.Exists(file))

@@ -90,11 +90,6 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public bool isVisible
-        {
-            get { return visible; }
-        }
-
         public Material sharedMaterial
         {
             get { return m_SharedMaterial; }
@@ -203,11 +198,6 @@ namespace UnityEngine
             set { m_Mesh = value; }
         }
 
-        public Mesh mesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
     }
 
     public class ParticleSystem : Component
@@ -331,16 +321,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
             pixels = new Color32[width * height];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            pixels[y * width + x] = color;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return pixels[y * width + x];
         }
 
         /// <summary>

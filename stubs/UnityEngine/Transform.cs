@@ -160,11 +160,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get { return parentTransform == null ? this : parentTransform.root; }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -186,16 +181,6 @@ namespace UnityEngine
         private static float Divide(float a, float b)
         {
             return b == 0 ? 0 : a / b;
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
         }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
@@ -329,11 +314,6 @@ namespace UnityEngine
             List<Transform> siblings = Siblings;
             siblings.Remove(this);
             siblings.Add(this);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return Siblings.IndexOf(this);
         }
 
         public IEnumerator GetEnumerator()
