@@ -18,6 +18,16 @@ static class GameRun
         return dir;
     }
 
+    /// <summary>
+    /// Launches the program and starts a match; play begins right after.
+    /// </summary>
+    internal const string Play = "wait 3; click Canvas/UI_GameStart/Down/PlayBtn; wait 3.5; ";
+
+    internal static string Saved(string save)
+    {
+        return File.ReadAllText(Path.Combine(save, "playerprefs.txt"));
+    }
+
     internal static string Run(string save, string script, string lang = "en_US.UTF-8", int seed = 1)
     {
         var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Example.dll")}\" --save \"{save}\" --seed {seed}")

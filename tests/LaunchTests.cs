@@ -36,7 +36,7 @@ public class LaunchTests
         Assert.Contains("SettingArea: active=True pos=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0) alpha=1.00", output);
         Assert.Contains("Sound: active=True pos=(0.0, -140.0, 0.0) scale=(1.0, 1.0, 1.0) sprite=Image/jingyin", output);
         Assert.Contains("Sound: active=True pos=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0) sprite=Image/jingyin", output);
-        Assert.Contains("GameMusic\tFalse", System.IO.File.ReadAllText(System.IO.Path.Combine(save, "playerprefs.txt")));
+        Assert.Contains("GameMusic\tFalse", GameRun.Saved(save));
     }
 
     [Fact]

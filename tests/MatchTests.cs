@@ -9,8 +9,6 @@ using Xunit;
 
 public class MatchTests
 {
-    const string Play = "wait 3; click Canvas/UI_GameStart/Down/PlayBtn; wait 3.5; ";
-
     /// <summary>
     /// The positions an `inspect` line lists for the named children, in order.
     /// </summary>
@@ -19,11 +17,6 @@ public class MatchTests
         return Regex.Matches(output, "> " + Regex.Escape(path) + ":.*").SelectMany(line => Regex.Matches(line.Value, child + @"@\(([-\d.]+), ([-\d.]+), ([-\d.]+)\)"))
             .Select(m => new Vector3(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture)))
             .ToList();
-    }
-
-    static string Saved(string save)
-    {
-        return File.ReadAllText(Path.Combine(save, "playerprefs.txt"));
     }
 
     [Fact]
@@ -49,7 +42,7 @@ public class MatchTests
     [Fact]
     public void DragRollsThePlayerAndReleaseStopsIt()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "drag 540 1230; wait 1; inspect Canvas/UI_GamePlay/DragRing; inspect Canvas/UI_GamePlay/DragBall; "
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "drag 540 1230; wait 1; inspect Canvas/UI_GamePlay/DragRing; inspect Canvas/UI_GamePlay/DragBall; "
             + "inspect Manager/PlayerManager; release; inspect Canvas/UI_GamePlay/DragRing; inspect Manager/PlayerManager; wait 1; inspect Manager/PlayerManager", seed: 2);
         Assert.Contains("> Canvas/UI_GamePlay/DragRing: active=True", output);
         Assert.Contains("> Canvas/UI_GamePlay/DragBall: active=True pos=(0.0, 135.0, 0.0)", output);
@@ -63,7 +56,7 @@ public class MatchTests
     [Fact]
     public void PlayerEatsSmallerFoodAndGrows()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "hunt 6.5; show Canvas/UI_GamePlay", seed: 2);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 6.5; show Canvas/UI_GamePlay", seed: 2);
         Assert.Matches(@"> Canvas/UI_GamePlay/AddScore(\(Clone\))?/Text: \+0\.\d{3}米", output);
         float radius = float.Parse(Regex.Match(output, @"Text: (-\d+-  )?玩家  ([\d.]+)米").Groups[2].Value, CultureInfo.InvariantCulture);
         Assert.True(radius > 1.5f, output);
@@ -72,14 +65,14 @@ public class MatchTests
     [Fact]
     public void CrushingCountsKillsTellsOfThemAndCrownsTheLeader()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "hunt 10; show Canvas/UI_GamePlay; hunt 5; show Canvas/UI_GamePlay/Rank; inspect Manager/PlayerManager/400", seed: 2);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 10; show Canvas/UI_GamePlay; hunt 5; show Canvas/UI_GamePlay/Rank; inspect Manager/PlayerManager/400", seed: 2);
         Assert.Contains("> Canvas/UI_GamePlay/Killer: 1", output);
         Assert.Contains("> Canvas/UI_GamePlay/KillTips/Text: 玩家First_Blood\\n玩家碾碎了Seoyeon", output);
-        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row3/Text: -5-  玩家  1.68米", GameRun.Run(GameRun.NewSave(), Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 4));
+        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row3/Text: -5-  玩家  1.68米", GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 4));
         Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: 玩家  3.41米", output);
         Assert.Matches(@"> Manager/PlayerManager/400: .*children=\[Root@\([^)]*\) Crown@", output);
 
-        string crushed = GameRun.Run(GameRun.NewSave(), Play + "hunt 30", seed: 3);
+        string crushed = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30", seed: 3);
         int streak = crushed.IndexOf("飞鱼Double_Kill\\n飞鱼碾碎了玩家");
         Assert.True(streak > 0 && crushed.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult") > 0, crushed);
     }
@@ -87,7 +80,7 @@ public class MatchTests
     [Fact]
     public void AiBallsEatCrushEachOtherAndTurnAtTheEdges()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 6);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 6);
         Assert.Contains("大熊First_Blood\\n大熊碾碎了Hana", output);
         Assert.Contains("Ava碾碎了Hana", output);
         Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: Ava  3.67米", output);
@@ -114,7 +107,7 @@ public class MatchTests
     {
         string look = "inspect Main Camera; inspect Manager/PlayerManager; inspect Manager/MonsterIndicator; inspect Manager/EnemyManager; "
             + string.Concat(Enumerable.Range(401, 6).Select(n => "inspect Manager/EnemyManager/" + n + "; "));
-        string output = GameRun.Run(GameRun.NewSave(), Play + look + string.Concat(Enumerable.Repeat("hunt 2; " + look, 15)), seed: 2);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + look + string.Concat(Enumerable.Repeat("hunt 2; " + look, 15)), seed: 2);
         List<Vector3> camera = Positions(output, "Main Camera", "Flash"), player = Positions(output, "Manager/PlayerManager", "400");
         float first = (camera[0] - player[0]).magnitude, last = (camera.Last() - player.Last()).magnitude;
         Assert.True(last > first + 3, first + " " + last);
@@ -131,7 +124,7 @@ public class MatchTests
     public void EachEndingShowsTheResultAndSavesIt()
     {
         string save = GameRun.NewSave("DiamondCount=100");
-        string crushed = GameRun.Run(save, Play + "wait 10; show Canvas/UI_GameEnd; inspect Canvas/UI_GameEnd/RankBadge", seed: 1);
+        string crushed = GameRun.Run(save, GameRun.Play + "wait 10; show Canvas/UI_GameEnd; inspect Canvas/UI_GameEnd/RankBadge", seed: 1);
         int end = crushed.IndexOf("State_GameResult 状态切换至 StateMachines.Game.State_GameEnd");
         Assert.True(crushed.IndexOf("Yuki碾碎了玩家") > 0 && end > crushed.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"), crushed);
         foreach (string line in new[] { "Rank: 5", "Gold: +3", "Exp: +3经验", "Bonus: 100", "Counter/Text: 103", "RankBadge: active=True pos=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0) sprite=Rank/4" })
@@ -140,11 +133,11 @@ public class MatchTests
         }
         foreach (string pref in new[] { "DiamondCount\t103", "Exp\t3", "PlayeGameCOunt\t1", "LoginCount\t1", "TempRank\t5" })
         {
-            Assert.Contains(pref + "\n", Saved(save));
+            Assert.Contains(pref + "\n", GameRun.Saved(save));
         }
 
         save = GameRun.NewSave("DiamondCount=100");
-        string countdown = GameRun.Run(save, Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 60)) + "wait 1; show Canvas/UI_GameEnd; show Canvas/UI_Tips", seed: 5);
+        string countdown = GameRun.Run(save, GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 60)) + "wait 1; show Canvas/UI_GameEnd; show Canvas/UI_Tips", seed: 5);
         int last = countdown.IndexOf("玩家碾碎了小雨");
         Assert.True(last > 0 && countdown.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:29") > last, countdown);
         Assert.True(countdown.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:04") < countdown.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"));
@@ -154,14 +147,14 @@ public class MatchTests
         }
         foreach (string pref in new[] { "DiamondCount\t150", "KillCount\t1", "FirstCount\t1", "Exp\t50", "PlayerLevel\t2", "CompeleteAchievement\t,18,,22," })
         {
-            Assert.Contains(pref + "\n", Saved(save));
+            Assert.Contains(pref + "\n", GameRun.Saved(save));
         }
     }
 
     [Fact]
     public void ClearingEveryRivalEndsTheMatchBeforeTheCountdown()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 40)) + "wait 1; show Canvas/UI_GameEnd", seed: 36);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 40)) + "wait 1; show Canvas/UI_GameEnd", seed: 36);
         int last = output.IndexOf("玩家碾碎了Haruto");
         Assert.True(output.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:13") < last && last < output.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"), output);
         Assert.Equal(6, Regex.Matches(output, "碾碎了(?!玩家)").Count);
@@ -172,7 +165,7 @@ public class MatchTests
     [Fact]
     public void RestartReturnsToTheLobbyWithTheNewFigures()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "wait 10; click Canvas/UI_GameEnd/RestartBtn; wait 0.5; show Canvas/UI_GameInit; wait 3; show Canvas/UI_GameStart/Up", seed: 1);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "wait 10; click Canvas/UI_GameEnd/RestartBtn; wait 0.5; show Canvas/UI_GameInit; wait 3; show Canvas/UI_GameStart/Up", seed: 1);
         int loading = output.IndexOf("> Canvas/UI_GameInit/Loading/EN: Loading...");
         Assert.True(loading > output.IndexOf("State_Game 状态切换至 StateMachines.Application.State_Welcome"), output);
         Assert.True(output.IndexOf("> Canvas/UI_GameStart/Up/Exp: 3 /20") > loading);

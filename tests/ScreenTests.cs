@@ -5,17 +5,10 @@ using Xunit;
 
 public class ScreenTests
 {
-    const string Play = "wait 3; click Canvas/UI_GameStart/Down/PlayBtn; wait 3.5; ";
-
-    static string Saved(string save)
-    {
-        return File.ReadAllText(Path.Combine(save, "playerprefs.txt"));
-    }
-
     [Fact]
     public void VideoForDoubleExpHasNoVideoToShow()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "wait 10; click Canvas/UI_GameEnd/VideoBtn; show Canvas/UI_GameEnd", seed: 1);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "wait 10; click Canvas/UI_GameEnd/VideoBtn; show Canvas/UI_GameEnd", seed: 1);
         Assert.Contains("Warning: 显示视频广告", output);
         Assert.Contains("UI_GameEnd VideoCallBackFalse", output);
         Assert.Contains("> Canvas/UI_GameEnd/Exp: +3经验", output);
@@ -53,14 +46,14 @@ public class ScreenTests
         Assert.Contains("> Canvas/UI_GameStart/Up/Diamond: 450", output);
         foreach (string pref in new[] { "DiamondCount\t450", "GotGoldSkin\t,2,", "ChangeSkinId\t2" })
         {
-            Assert.Contains(pref + "\n", Saved(save));
+            Assert.Contains(pref + "\n", GameRun.Saved(save));
         }
     }
 
     [Fact]
     public void PauseMenuStopsTimeContinuesRestartsAndReturns()
     {
-        string output = GameRun.Run(GameRun.NewSave(), Play + "click Canvas/UI_GamePlay/PauseBtn; inspect Manager/EnemyManager; wait 2; inspect Manager/EnemyManager; "
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "click Canvas/UI_GamePlay/PauseBtn; inspect Manager/EnemyManager; wait 2; inspect Manager/EnemyManager; "
             + "click Canvas/UI_Pause/RateBtn; wait 0.1; click Canvas/UI_Pause/ContinueBtn; wait 1; inspect Manager/EnemyManager; "
             + "click Canvas/UI_GamePlay/PauseBtn; click Canvas/UI_Pause/RestartBtn; wait 4; inspect Manager/EnemyManager; "
             + "click Canvas/UI_GamePlay/PauseBtn; click Canvas/UI_Pause/ReturnBtn; wait 3; show Canvas/UI_GameStart/Up; inspect Manager/EnemyManager", seed: 2);
@@ -82,13 +75,13 @@ public class ScreenTests
         string save = GameRun.NewSave();
         string output = GameRun.Run(save, "wait 3; open UI_Setting; show Canvas/UI_Setting; click Canvas/UI_Setting/musicOn; click Canvas/UI_Setting/voiceOn; "
             + "click Canvas/UI_Setting/ExitBtn; inspect Canvas/UI_Setting; open UI_Setting; inspect Canvas/UI_Setting; click Canvas/UI_Setting/RateBtn; "
-            + Play + "open UI_Win; show Canvas/UI_Win; inspect Manager/EnemyManager; wait 1; inspect Manager/EnemyManager; click Canvas/UI_Win/ContinueBtn; wait 1; inspect Manager/EnemyManager", "zh_CN.UTF-8", 2);
+            + GameRun.Play + "open UI_Win; show Canvas/UI_Win; inspect Manager/EnemyManager; wait 1; inspect Manager/EnemyManager; click Canvas/UI_Win/ContinueBtn; wait 1; inspect Manager/EnemyManager", "zh_CN.UTF-8", 2);
         Assert.Contains("> Canvas/UI_Setting/Title: 暂停", output);
         Assert.Contains("> Canvas/UI_Setting/musicOn/Text: 开", output);
         Assert.Contains("> Canvas/UI_Setting: active=False", output);
         Assert.Matches(@"> Canvas/UI_Setting: active=True .*voiceOff@.*musicOff@", output);
-        Assert.Contains("GameMusic\tFalse\n", Saved(save));
-        Assert.Contains("GameVoice\tFalse\n", Saved(save));
+        Assert.Contains("GameMusic\tFalse\n", GameRun.Saved(save));
+        Assert.Contains("GameVoice\tFalse\n", GameRun.Saved(save));
         foreach (string line in new[] { "Title: 恭喜过关", "Tip: 时间+90s", "First: Lv1", "Last: Lv2" })
         {
             Assert.Contains("> Canvas/UI_Win/" + line, output);
@@ -107,7 +100,7 @@ public class ScreenTests
         Assert.Contains("text=Bob", output);
         Assert.Contains("文本内容:Alice", output);
         Assert.Equal(2, Regex.Matches(output, "文本内容:Alice").Count);
-        Assert.Contains("Name\tAlice\n", Saved(save));
+        Assert.Contains("Name\tAlice\n", GameRun.Saved(save));
     }
 
     [Fact]
@@ -122,8 +115,8 @@ public class ScreenTests
         Assert.Single(Regex.Matches(output, "Android_挂起插屏"));
         Assert.Equal(2, Regex.Matches(output, "Umeng.Analytics.onPause").Count);
         Assert.EndsWith("Umeng.Analytics.onKillProcess", output.Trim());
-        Assert.Contains("timing\t", Saved(save));
-        Assert.Contains("RunTime\t0\n", Saved(save));
+        Assert.Contains("timing\t", GameRun.Saved(save));
+        Assert.Contains("RunTime\t0\n", GameRun.Saved(save));
     }
 
     [Fact]
