@@ -45,7 +45,7 @@ public class AndroidSDK : MonoBehaviour
     //评价成功或失败的回调
     public AndroidSDKGameEvent<bool> onRateSuccess;
 
-    private DateTime start = DateTime.Now;
+    private DateTime start;
 
     public AndroidSDKGameEvent AddParamCallBack;
 

@@ -328,6 +328,7 @@ internal class GameDefine
     {
         if (IsShowbanner == 1)
         {
+            SDKTool.ShowBanner();
         }
     }
 
@@ -335,6 +336,7 @@ internal class GameDefine
     {
         if (IsShowbanner == 1)
         {
+            SDKTool.HideBanner();
         }
     }
 
@@ -342,6 +344,7 @@ internal class GameDefine
     {
         if (IsShowInterstitial == 1)
         {
+            SDKTool.ShowInterstitial();
         }
     }
 
@@ -349,6 +352,7 @@ internal class GameDefine
     {
         if (IsShowVideo == 1)
         {
+            SDKTool.ShowVideo(Vido, ReficerVideo);
         }
     }
 

@@ -330,8 +330,13 @@ class GameMain : MonoBehaviour
 
     public void NextLevel()
     {
-        // Init does not clear enemys, so entries from the previous round stay in that list
-        // alongside the new spawns.
+        // The previous round's balls are crushed first, with gameOver set aside so the player's
+        // crash does not end the match; this takes their name tags and enemys entries with them.
+        GameEvent over = gameOver;
+        gameOver = null;
+        EnemyManager.Instance.DestoryAll();
+        PlayerManager.Instance.DestoryAll();
+        gameOver = over;
         level++;
         Init();
         CameraMove.Instance.Reset();

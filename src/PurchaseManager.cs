@@ -138,8 +138,7 @@ public class PurchaseManager : MonoBehaviour, IStoreListener {
     public void OnRestore()
     {
         if (Application.platform == RuntimePlatform.OSXEditor ||
-            Application.platform == RuntimePlatform.WindowsEditor ||
-            Application.platform == RuntimePlatform.LinuxEditor)
+            Application.platform == RuntimePlatform.WindowsEditor)
         {
             Debug.Log("Restore success!");
         }

@@ -351,6 +351,7 @@ public class SDKTool : MonoBehaviour
 		{
 			return false;
 		}
+		Rate(GameDefine.RateTitle, GameDefine.RateMessage, GameDefine.Rateok, GameDefine.RateCancel, reteOk, callback);
 		return true;
 	}
 
@@ -365,6 +366,8 @@ public class SDKTool : MonoBehaviour
 			Debug.Log ("HangUpGame: "+HangUpGame+" , 评价跳过");
             return;
         }
+        Instance.onRateSuccess = callback;
+        Instance.ZyTools.RateWithTip(title, text, btnOk, btnCanel, reteOk);
     }
 
     /// <summary>
@@ -409,6 +412,11 @@ public class SDKTool : MonoBehaviour
 			return;
 		}
 			Debug.Log ("显示插屏广告");
+		if (Instance.inited && Instance.interstitialAds)
+		{
+			HangUpGame = true;
+			Instance.ZyAd.ShowInterstitial(interstitialZoneName);
+		}
 	}
 
 	public static void ShowInterstitial(SDKGameEvent onClose, SDKGameEvent onClick)
@@ -419,6 +427,7 @@ public class SDKTool : MonoBehaviour
 		}
 		Instance.onInterstitialADClose = onClose;
 		Instance.onInterstitialADClick = onClick;
+		ShowInterstitial();
 	}
 
 	#region 各个监听器，可以在这里对广告展示回调进行统计

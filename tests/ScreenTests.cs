@@ -56,7 +56,8 @@ public class ScreenTests
         string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "click Canvas/UI_GamePlay/PauseBtn; inspect Manager/EnemyManager; wait 2; inspect Manager/EnemyManager; "
             + "click Canvas/UI_Pause/RateBtn; wait 0.1; click Canvas/UI_Pause/ContinueBtn; wait 1; inspect Manager/EnemyManager; "
             + "click Canvas/UI_GamePlay/PauseBtn; click Canvas/UI_Pause/RestartBtn; wait 4; inspect Manager/EnemyManager; "
-            + "click Canvas/UI_GamePlay/PauseBtn; click Canvas/UI_Pause/ReturnBtn; wait 3; show Canvas/UI_GameStart/Up; inspect Manager/EnemyManager", seed: 2);
+            + "drag 700 1200; click Canvas/UI_GamePlay/PauseBtn; click Canvas/UI_Pause/ReturnBtn; wait 3; release; show Canvas/UI_GameStart/Up; inspect Manager/EnemyManager; "
+            + "click Canvas/UI_GameStart/Down/PlayBtn; wait 3.5; inspect Canvas/UI_GamePlay/DragRing", seed: 2);
         var rivals = Regex.Matches(output, @"> Manager/EnemyManager:.*children=\[(.*)\]");
         Assert.Equal(rivals[0].Groups[1].Value, rivals[1].Groups[1].Value);
         Assert.NotEqual(rivals[1].Groups[1].Value, rivals[2].Groups[1].Value);
@@ -67,6 +68,7 @@ public class ScreenTests
         Assert.Contains("State_Game 状态切换至 StateMachines.Application.State_Welcome", output);
         Assert.Contains("> Canvas/UI_GameStart/Up/Exp: 0 /20", output);
         Assert.Equal(string.Empty, rivals[4].Groups[1].Value);
+        Assert.Contains("> Canvas/UI_GamePlay/DragRing: active=False", output);
     }
 
     [Fact]
@@ -75,7 +77,7 @@ public class ScreenTests
         string save = GameRun.NewSave();
         string output = GameRun.Run(save, "wait 3; open UI_Setting; show Canvas/UI_Setting; click Canvas/UI_Setting/musicOn; click Canvas/UI_Setting/voiceOn; "
             + "click Canvas/UI_Setting/ExitBtn; inspect Canvas/UI_Setting; open UI_Setting; inspect Canvas/UI_Setting; click Canvas/UI_Setting/RateBtn; "
-            + GameRun.Play + "open UI_Win; show Canvas/UI_Win; inspect Manager/EnemyManager; wait 1; inspect Manager/EnemyManager; click Canvas/UI_Win/ContinueBtn; wait 1; inspect Manager/EnemyManager", "zh_CN.UTF-8", 2);
+            + GameRun.Play + "open UI_Win; show Canvas/UI_Win; inspect Manager/EnemyManager; wait 1; inspect Manager/EnemyManager; click Canvas/UI_Win/ContinueBtn; wait 1; inspect Manager/EnemyManager; inspect Manager/PlayerManager; inspect Manager/NameManager; wait 1; inspect Manager/EnemyManager", "zh_CN.UTF-8", 2);
         Assert.Contains("> Canvas/UI_Setting/Title: 暂停", output);
         Assert.Contains("> Canvas/UI_Setting/musicOn/Text: 开", output);
         Assert.Contains("> Canvas/UI_Setting: active=False", output);
@@ -88,8 +90,12 @@ public class ScreenTests
         }
         var rivals = Regex.Matches(output, @"> Manager/EnemyManager:.*children=\[(.*)\]");
         Assert.Equal(rivals[0].Groups[1].Value, rivals[1].Groups[1].Value);
-        Assert.Contains("dddd", output);
-        Assert.InRange(Regex.Matches(rivals[2].Groups[1].Value, "@").Count, 12, 13);
+        Assert.NotEqual(rivals[2].Groups[1].Value, rivals[3].Groups[1].Value);
+        int round = Regex.Matches(rivals[2].Groups[1].Value, "@").Count;
+        Assert.InRange(round, 6, 7);
+        Assert.Single(Regex.Matches(Regex.Match(output, "> Manager/PlayerManager:.*").Value, "@"));
+        Assert.Equal(round + 1, Regex.Matches(Regex.Match(output, "> Manager/NameManager:.*").Value, "NameTag").Count);
+        Assert.DoesNotContain("State_GameResult", output);
     }
 
     [Fact]
@@ -106,7 +112,7 @@ public class ScreenTests
     [Fact]
     public void KeysAndAppLifeReachTheirServices()
     {
-        string save = GameRun.NewSave();
+        string save = GameRun.NewSave("timing=500");
         string output = GameRun.Run(save, "wait 3; key R; wait 0.2; key Escape; pause; sleep 10.5; resume; pause; resume");
         Assert.Equal((1080, 1920), Kit.PngSize(Path.Combine(save, "cache", "lastss.png")));
         Assert.Contains("Android com.unity3d.player.UnityPlayer.currentActivity.AppQuit()", output);
@@ -115,7 +121,7 @@ public class ScreenTests
         Assert.Single(Regex.Matches(output, "Android_挂起插屏"));
         Assert.Equal(2, Regex.Matches(output, "Umeng.Analytics.onPause").Count);
         Assert.EndsWith("Umeng.Analytics.onKillProcess", output.Trim());
-        Assert.Contains("timing\t", GameRun.Saved(save));
+        Assert.Contains("timing\t500\n", GameRun.Saved(save));
         Assert.Contains("RunTime\t0\n", GameRun.Saved(save));
     }
 

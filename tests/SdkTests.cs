@@ -189,12 +189,30 @@ public class SdkTests
         var answers = new List<bool>();
         SDKTool.ShowVideo(answers.Add, null);
         Assert.Equal(new[] { false }, answers);
-        Assert.True(SDKTool.Rate("ok", null));
+        Assert.True(SDKTool.Rate("ok", answers.Add));
+        tool.gameObject.SendMessage("RateBlock");
+        Assert.Equal(new[] { false, true }, answers);
+        Assert.True(SDKTool.Evaluated);
         TimeScale.HangUp = true;
-        Assert.False(SDKTool.Rate("ok", null));
+        Assert.False(SDKTool.Rate("ok", answers.Add));
         SDKTool.ShowVideo(answers.Add, null);
-        Assert.Single(answers);
+        tool.gameObject.SendMessage("RateBlock");
+        Assert.Equal(2, answers.Count);
         TimeScale.HangUp = false;
+
+        GameDefine.IsShowbanner = 1;
+        log = Kit.Capture(() => { GameDefine.HideBanner(); GameDefine.ShowVideo(); GameDefine.ShowInterstitial(); });
+        Assert.Contains("ZYAdAggregate.HideBanner banner", log);
+        Assert.Contains("Warning: 显示视频广告", log);
+        Assert.DoesNotContain("ZYAdAggregate.ShowInterstitial", log);
+        var interstitial = new ZYAGAdPlatformConfig { zoneName = "插屏", zoneType = ZYAGAdZoneType.Interstitial };
+        Raise(tool.ZyAd, "kAdReceivedEvent", interstitial);
+        int closed = 0;
+        log = Kit.Capture(() => SDKTool.ShowInterstitial(() => closed++, null));
+        Assert.Contains("ZYAdAggregate.ShowInterstitial 插屏", log);
+        Assert.True(TimeScale.HangUp);
+        Raise(tool.ZyAd, "kAdCompleteEvent", interstitial);
+        Assert.Equal((1, false), (closed, TimeScale.HangUp));
         UnityEngine.Object.DestroyImmediate(tool.gameObject);
     }
 
@@ -229,10 +247,18 @@ public class SdkTests
         Assert.Equal(new[] { "gold500", "123" }, bought);
 
         log = Kit.Capture(store.OnRestore);
-        Assert.Contains("Restore success!", log);
-        Assert.DoesNotContain("触发恢复", log);
+        Assert.Contains("触发恢复", log);
+        Assert.Contains("恢复购买失败. 不支持这个平台. 当前平台 = LinuxEditor", log);
         Assert.False(store.isRestore);
         UnityEngine.Object.DestroyImmediate(go);
+    }
+
+    /// <summary>
+    /// Raises one of the ad SDK's events as the SDK would when an ad arrives or ends.
+    /// </summary>
+    private static void Raise(ZYAdAggregate ad, string name, ZYAGAdPlatformConfig config)
+    {
+        ((AdEvent)typeof(ZYAdAggregate).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ad))(config);
     }
 
     /// <summary>

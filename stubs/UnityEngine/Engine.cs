@@ -84,11 +84,6 @@ namespace UnityEngine
                 .Select(b => b.gameObject).Distinct().ToList();
         }
 
-        internal static bool HasMessage(MonoBehaviour behaviour, string name)
-        {
-            return FindMessage(behaviour.GetType(), name) != null;
-        }
-
         /// <summary>
         /// Calls the message if the behaviour has it; an exception is logged and the caller goes on.
         /// An IEnumerator result (an IEnumerator Start) runs as a coroutine.
@@ -121,7 +116,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Wakes every behaviour of an object that has just become active in the hierarchy: Awake
-        /// once, then OnEnable for the enabled ones.
+        /// once, followed by OnApplicationPause(false) as Unity sends it while initialising, then
+        /// OnEnable for the enabled ones.
         /// </summary>
         internal static void Wake(GameObject go)
         {
@@ -152,6 +148,7 @@ namespace UnityEngine
             {
                 behaviour.awoken = true;
                 Send(behaviour, "Awake");
+                Send(behaviour, "OnApplicationPause", new object[] { false });
             }
             if (behaviour.enabled && !behaviour.enabledState && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
             {

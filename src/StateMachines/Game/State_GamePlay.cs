@@ -81,6 +81,7 @@ namespace StateMachines.Game
         private void GoLobby()
         {//返回主城
             ClearMatch();
+            this.ExitState();
             this.stateMachine.StateOver();
         }
         /// <summary>
