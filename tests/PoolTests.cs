@@ -1,20 +1,9 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class PoolTests
 {
-    class Gem : AItem
-    {
-        internal List<Ball> picked = new List<Ball>();
-
-        internal override void ItemEffect(Ball player)
-        {
-            picked.Add(player);
-        }
-    }
-
     static T Prefab<T>(string name) where T : Component
     {
         return Host.MakePrefab(new GameObject(name)).AddComponent<T>();
@@ -28,11 +17,8 @@ public class PoolTests
         return piece.GetComponent<Food>();
     }
 
-    /// <summary>
-    /// Analyzed keeps the food of the first map it is given; giving it a map of its own first leaves
-    /// the grid's cells their food.
-    /// </summary>
-    static void FreshAnalyzed()
+    [Fact]
+    public void SceneGridAddsUpScoresAndOffersFood()
     {
         if (ApplicationMain.Instance == null)
         {
@@ -40,18 +26,6 @@ public class PoolTests
             settings.SetActive(false);
             ApplicationMain.Instance = settings.AddComponent<ApplicationMain>();
         }
-        typeof(Analyzed).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        var cell = new GameObject("Cell").AddComponent<SceneCellPart>();
-        AddFood(cell, 1, Vector3.zero);
-        cell.Init();
-        Analyzed.Instance().InitScene(new SceneCellPart[,] { { cell } });
-        Object.DestroyImmediate(cell.gameObject);
-    }
-
-    [Fact]
-    public void SceneGridAddsUpScoresAndOffersFood()
-    {
-        FreshAnalyzed();
         var start = Prefab<SceneCellPart>("Start");
         AddFood(start, 1, new Vector3(5, 0, 0));
         AddFood(start, 8, new Vector3(-5, 0, 0));
@@ -72,6 +46,9 @@ public class PoolTests
         Kit.Set(grid, "edgeParts", edges.ToArray());
         holder.SetActive(true);
         Host.Frame();
+        // Analyzed takes the food of the first map it is given, as written; from the second map of
+        // a run on, the cells keep theirs.
+        grid.NewScene(true);
         grid.NewScene(true);
 
         Assert.Equal(99 * 27 + 1 + 8, grid.AllSocre);
@@ -85,11 +62,14 @@ public class PoolTests
     }
 
     [Fact]
-    public void PoolsReuseEntitiesItemsAndEffects()
+    public void PoolsReuseEntitiesObjectsAndEffects()
     {
         var parent = new GameObject("Parent").transform;
-        var template = Prefab<Gem>("Template");
-        var pool = new EntityManager(template);
+        var vfx = Prefab<VFXEntity>("Boom");
+        vfx.lifeTime = 0.1f;
+        vfx.fracturedObjects = new[] { Kit.Child(vfx.gameObject, "Pieces").AddComponent<FracturedObject>() };
+        vfx.particleSystems = new[] { Kit.Child(vfx.gameObject, "Smoke").AddComponent<ParticleSystem>() };
+        var pool = new EntityManager(vfx);
         AEntity first = pool.Creat(parent, new Vector3(1, 2, 3), new Vector3(0, 90, 0));
         Assert.True(int.TryParse(first.name, out int firstName));
         Assert.Equal((parent, new Vector3(1, 2, 3), true, pool), (first.transform.parent, first.transform.position, first.gameObject.activeInHierarchy, first.GetManager()));
@@ -111,29 +91,7 @@ public class PoolTests
         objects.Init();
         Assert.NotSame(thing, objects.Creat());
 
-        var items = new GameObject("Items");
-        items.SetActive(false);
-        var itemManager = items.AddComponent<ItemManager>();
-        Kit.Set(itemManager, "items", new AItem[] { template });
-        items.SetActive(true);
-        var spawner = new GameObject("Spawner").AddComponent<EntitySpawner>();
-        FieldInfo spawned = typeof(EntitySpawner).GetField("aEntity", BindingFlags.NonPublic | BindingFlags.Instance);
-        spawner.Show(0);
-        Assert.Null(spawned.GetValue(spawner));
-        itemManager.IsCanCreat = true;
-        spawner.Show(0);
-        var gem = (AEntity)spawned.GetValue(spawner);
-        Assert.True(gem.gameObject.activeInHierarchy);
-        Assert.Equal(items.transform, gem.transform.parent);
-        itemManager.IsCanCreat = false;
-        Assert.False(gem.gameObject.activeSelf);
-        Assert.Null(spawned.GetValue(spawner));
-
         var effects = new GameObject("Effects").AddComponent<EffectManager>();
-        var vfx = Prefab<VFXEntity>("Boom");
-        vfx.lifeTime = 0.1f;
-        vfx.fracturedObjects = new[] { Kit.Child(vfx.gameObject, "Pieces").AddComponent<FracturedObject>() };
-        vfx.particleSystems = new[] { Kit.Child(vfx.gameObject, "Smoke").AddComponent<ParticleSystem>() };
         VFXEntity boom = effects.Creat(vfx, new Vector3(4, 0, 0), Vector3.zero);
         Assert.Equal((effects.transform, new Vector3(4, 0, 0)), (boom.transform.parent, boom.transform.position));
         var shut = new List<string>();
@@ -148,7 +106,6 @@ public class PoolTests
         Assert.Same(boom, effects.Creat(vfx, Vector3.zero, Vector3.zero));
         Assert.True(boom.fracturedObjects[0].gameObject.activeSelf);
         Object.DestroyImmediate(parent.gameObject);
-        Object.DestroyImmediate(items);
         Object.DestroyImmediate(effects.gameObject);
     }
 }

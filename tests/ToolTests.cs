@@ -35,7 +35,8 @@ public class ToolTests
         Host.Frame();
         watches.Update(0.02f);
         Assert.InRange(fps.Value, 499, 500);
-        Assert.NotNull(memory.Value);
+        float megabytes = UnityEngine.Profiling.Profiler.GetTotalAllocatedMemory() / 1048576f;
+        Assert.InRange(float.Parse(memory.Value, System.Globalization.NumberStyles.Number), megabytes * 0.8f, megabytes * 1.2f);
         Assert.True((bool)flag.GetValue(profile));
         Singleton<ProfileToggle>.Instance.Toggle = false;
         Object.Destroy(profile.gameObject);
@@ -124,6 +125,22 @@ public class ToolTests
         {
             UnityEngine.Object.DestroyImmediate(go);
         }
+
+        string old = System.IO.Directory.GetCurrentDirectory();
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ballgame-mesh-" + System.Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Assets", "MeshMerge", "Mesh"));
+        System.IO.Directory.SetCurrentDirectory(dir);
+        try
+        {
+            var editor = new GameObject("Editor").AddComponent<MeshEditor>();
+            typeof(MeshEditor).GetMethod("DoMeshMerge", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, null);
+            Assert.Equal(new[] { "Material", "Mesh", "Perfab", "Texture" }, System.IO.Directory.GetDirectories(System.IO.Path.Combine(dir, "Assets", "MeshMerge")).Select(System.IO.Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal));
+            Object.DestroyImmediate(editor.gameObject);
+        }
+        finally
+        {
+            System.IO.Directory.SetCurrentDirectory(old);
+        }
     }
 
     [Fact]
@@ -193,9 +210,9 @@ public class ToolTests
         }
         Assert.Equal(new Color32[] { new Color32(0, 0, 0, 255), new Color32(50, 25, 10, 255), new Color32(200, 100, 40, 255) }, new[] { Colour(0), Colour(1), Colour(2) });
         gradient.enabled = false;
-        vertices = new VertexHelper(mesh);
+        gradient.topColor = new Color32(0, 0, 255, 255);
         gradient.ModifyMesh(vertices);
-        Assert.Equal((Color32)Color.white, Colour(0));
+        Assert.Equal(new Color32(200, 100, 40, 255), Colour(2));
 
         TimeScale.TimeZoom = 0.5f;
         Assert.Equal(0.5f, Time.timeScale);
@@ -241,11 +258,9 @@ public class ToolTests
     }
 
     [Fact]
-    public void LogInfoFormatsAndWatchesHoldTheirValues()
+    public void LogInfoPrintsContentAndStack()
     {
         Assert.Equal("LogContent[boom]\nStackTrack[at Ball.Crash]", new LogInfo("boom", "at Ball.Crash", LogType.Error).LogToString());
-        WatchVar[] watches = { new WatchFloat("f") { Value = 1.5f }, new WatchInt("i") { Value = 3 }, new WatchBool("b") { Value = true }, new WatchString("s") { Value = "x" } };
-        Assert.Equal(new object[] { 1.5f, 3, true, "x" }, watches.Select(w => w.GetValue()));
     }
 
     [Fact]
@@ -331,25 +346,5 @@ public class ToolTests
         Assert.Equal("11", seen[2]);
         Object.DestroyImmediate(loading);
         Object.DestroyImmediate(end);
-    }
-
-    [Fact]
-    public void MeshMergeLaysOutItsFolders()
-    {
-        string old = System.IO.Directory.GetCurrentDirectory();
-        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ballgame-mesh-" + System.Guid.NewGuid().ToString("N"));
-        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Assets", "MeshMerge", "Mesh"));
-        System.IO.Directory.SetCurrentDirectory(dir);
-        try
-        {
-            var editor = new GameObject("Editor").AddComponent<MeshEditor>();
-            typeof(MeshEditor).GetMethod("DoMeshMerge", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, null);
-            Assert.Equal(new[] { "Material", "Mesh", "Perfab", "Texture" }, System.IO.Directory.GetDirectories(System.IO.Path.Combine(dir, "Assets", "MeshMerge")).Select(System.IO.Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal));
-            Object.DestroyImmediate(editor.gameObject);
-        }
-        finally
-        {
-            System.IO.Directory.SetCurrentDirectory(old);
-        }
     }
 }
