@@ -14,7 +14,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset = 0,
         Linear = 1,
         InQuad = 2,
         OutQuad = 3,

@@ -16,12 +16,10 @@ namespace UnityEngine.Purchasing
     public enum PurchaseProcessingResult
     {
         Complete = 0,
-        Pending = 1,
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable = 0,
         UserCancelled = 3,
         Unknown = 7,
     }
@@ -29,8 +27,6 @@ namespace UnityEngine.Purchasing
     public enum InitializationFailureReason
     {
         PurchasingUnavailable = 0,
-        NoProductsAvailable = 1,
-        AppNotKnown = 2,
     }
 
     public class ProductDefinition

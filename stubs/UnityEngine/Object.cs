@@ -100,16 +100,6 @@ namespace UnityEngine
         {
             return (T)Cloner.Instantiate(original, parent);
         }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Instantiate(original, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent);
-        }
     }
 
     public class ScriptableObject : Object

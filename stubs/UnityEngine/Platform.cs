@@ -35,7 +35,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
         Delete = 127,
         R = 114,
@@ -55,7 +54,6 @@ namespace UnityEngine
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -312,16 +310,6 @@ namespace UnityEngine
             Values[key] = value.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
@@ -335,11 +323,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
         }
 
         public static void DeleteAll()
@@ -409,10 +392,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
-        Warning = 2,
-        Log = 3,
-        Exception = 4,
     }
 
     public static class Debug
@@ -429,11 +408,6 @@ namespace UnityEngine
         }
 
         public static void Log(object message)
-        {
-            Write(string.Empty, message);
-        }
-
-        public static void Log(object message, Object context)
         {
             Write(string.Empty, message);
         }
@@ -480,11 +454,6 @@ namespace UnityEngine
             Directory.CreateDirectory(path);
             Application.persistentDataPath = Path.GetFullPath(path);
             PlayerPrefs.Reload();
-        }
-
-        public static void SetLogOutput(Action<string> output)
-        {
-            Debug.output = output;
         }
 
         /// <summary>

@@ -171,19 +171,11 @@ namespace UnityEngine
     {
         [SerializeField]
         private Color m_Color = Color.white;
-        [SerializeField]
-        private Sprite m_Sprite;
 
         public Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public Sprite sprite
-        {
-            get { return m_Sprite; }
-            set { m_Sprite = value; }
         }
     }
 
