@@ -186,14 +186,18 @@ class AIController : MonoBehaviour, IController
         else if (pos.x >= 210 && pos.z >= 210 || (pos.x >= 210 && pos.z <= -270) || (pos.x <= -270 && pos.z >= 210)
             || pos.x <= -270 && pos.z <= -270)
         {
-            // Past a corner on both axes, the direction is reversed.
-            dir = -dir;
+            // Past a corner on both axes, both components are turned inward, so the heading stays
+            // inward on later frames until the ball is back inside.
+            dir = new Vector3(pos.x >= 210 ? -Mathf.Abs(dir.x) : Mathf.Abs(dir.x), 0, pos.z >= 210 ? -Mathf.Abs(dir.z) : Mathf.Abs(dir.z));
         }
         else
         {
-            // Past one edge only, the x and z components are swapped, reflecting the heading
-            // across the diagonal. This is re-applied every frame until the ball is back inside.
-            dir = new Vector3(dir.z, 0, dir.x);
+            // Past one edge only, the component across that edge is turned inward. This is
+            // re-applied every frame until the ball is back inside.
+            if (pos.x >= 210 || pos.x <= -270)
+                dir.x = pos.x >= 210 ? -Mathf.Abs(dir.x) : Mathf.Abs(dir.x);
+            else
+                dir.z = pos.z >= 210 ? -Mathf.Abs(dir.z) : Mathf.Abs(dir.z);
         }
     }
 }

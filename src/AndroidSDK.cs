@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [RequireComponent(typeof(ZYTools))]
 public class AndroidSDK : MonoBehaviour
@@ -102,7 +103,7 @@ public class AndroidSDK : MonoBehaviour
         // The setter writes only when no stored value exists, so this records the very first
         // launch and leaves later launches unchanged; it also turns if_timing on for that first
         // run.
-        FirstStartTime = DateTime.Now.ToString();//第一次开启游戏时间
+        FirstStartTime = DateTime.Now.ToString(CultureInfo.InvariantCulture);//第一次开启游戏时间
 
         if (zyTools == null)
         {
@@ -137,16 +138,15 @@ public class AndroidSDK : MonoBehaviour
     {
         if (pause)
         {
-            // TimeSpan.Minutes is only the minutes component, so a session of 1 hour 5 minutes
-            // adds 5, not 65; TotalMinutes would give the full count.
-            RunTime += (DateTime.Now - start).Minutes;
+            // TotalMinutes counts whole minutes, so a session of 1 hour 5 minutes adds 65.
+            RunTime += (int)(DateTime.Now - start).TotalMinutes;
             SetTiming(timing);
         }
         else
         {
-            // Read again on every resume because SetTiming on pause saved it; missing key counts
-            // as false.
-            if_timing = PlayerPrefs.HasKey("if_timing") && PlayerPrefs.GetInt("if_timing") == 1 ? true : false;
+            // Read again on every resume because SetTiming on pause saved it; a missing key keeps
+            // the flag as it is, so the first launch's timer set in Awake stays on.
+            if_timing = PlayerPrefs.HasKey("if_timing") ? PlayerPrefs.GetInt("if_timing") == 1 : if_timing;
             timing = GetTiming();
             // Resets the session start so the next pause measures only the time since this resume.
             start = DateTime.Now;
@@ -155,7 +155,7 @@ public class AndroidSDK : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        RunTime += (DateTime.Now - start).Minutes;
+        RunTime += (int)(DateTime.Now - start).TotalMinutes;
         SetTiming(timing);
     }
 
@@ -526,11 +526,10 @@ public class AndroidSDK : MonoBehaviour
     /// </summary>
     public void RateSuccess()
     {
+        // Saved whether or not a callback is pending.
+        IsRated = true;
         if (onRateSuccess != null)
         {
-            // IsRated is set only while a callback is pending, so a rate event with no callback is
-            // not persisted.
-            IsRated = true;
             onRateSuccess(true);
             onRateSuccess = null;
         }
@@ -585,10 +584,9 @@ public class AndroidSDK : MonoBehaviour
             Debug.Log("评价不能展示");
             return false;//玩家已评价
         }
-        // FirstStartTime was stored with DateTime.Now.ToString() in the device culture;
-        // Convert.ToDateTime parses with the current culture, so a culture change between runs can
-        // make this throw.
-        int timedifference = TDOA(Convert.ToDateTime(FirstStartTime), DateTime.Now, _time.minutes);//安装（第一次开启）后游戏时间--分钟
+        // FirstStartTime is stored and read in the invariant culture's format, so a change of the
+        // device's language between runs keeps it readable.
+        int timedifference = TDOA(Convert.ToDateTime(FirstStartTime, CultureInfo.InvariantCulture), DateTime.Now, _time.minutes);//安装（第一次开启）后游戏时间--分钟
 
         int Time = 0;//初始化的值，输出值为int
         // Parse failure falls back to 30 minutes after first launch; a parsed negative value lets
@@ -612,11 +610,11 @@ public class AndroidSDK : MonoBehaviour
     {
         try
         {
-            // Each key is read twice; an empty string means not set, so the local default stays. A
-            // float.Parse failure here drops into the empty catch and skips every later key.
+            // Each key is read twice; an empty string means not set, so the local default stays, as
+            // it does for a banner interval that is not a number.
             if (zyTools.GetParamOf("BannerIntervalTime") != string.Empty)
             {
-                bannernexttime = float.Parse(zyTools.GetParamOf("BannerIntervalTime"));
+                bannernexttime = float.TryParse(zyTools.GetParamOf("BannerIntervalTime"), out float interval) ? interval : bannernexttime;
             }
             if (zyTools.GetParamOf("InterstitialNumber") != string.Empty)
             {

@@ -58,13 +58,12 @@ public class ApplicationMain:MonoBehaviour
         {
             stateMachine.Update(Time.deltaTime);
         }
-        // Delete wipes every saved preference, and Space adds 500 diamonds, on any build that
-        // reads keyboard input.
-        if (Input.GetKeyDown(KeyCode.Delete))
+        // Delete wipes every saved preference, and Space adds 500 diamonds, in the editor only.
+        if (Application.isEditor && Input.GetKeyDown(KeyCode.Delete))
         {
             PlayerPrefs.DeleteAll();
         }
-        if(Input.GetKeyDown(KeyCode.Space))
+        if(Application.isEditor && Input.GetKeyDown(KeyCode.Space))
         {
             GameSave.Instance.DiamondCount += 500;
         }

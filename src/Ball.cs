@@ -70,6 +70,7 @@ public class Ball : AEntity
         }
         set
         {
+            AreaInfo.mName = value;
             mName = value;
         }
     }

@@ -85,9 +85,8 @@ class CarMovement : ASimulationMovement
     internal override void UpdateTurn(float deltaTime)
     {
         Vector3 velocityRate = VelocityRate;
-        // The result is multiplied by deltaTime again even though ForceMode.Acceleration already
-        // scales by the physics step.
-        Rigidbody.AddTorque(GetTurnAccelerate() * deltaTime, ForceMode.Acceleration);
+        // ForceMode.Acceleration scales by the step itself, so the acceleration is passed as is.
+        Rigidbody.AddTorque(GetTurnAccelerate(), ForceMode.Acceleration);
     }
 
     internal override void UpdateVelocity(float deltaTime)

@@ -93,18 +93,20 @@ public class CenterOnChild : MonoBehaviour , IEndDragHandler, IDragHandler {
 			if (time > 0)
 			{
 				float smoothMove = Vector3.Distance (from, to) / correctSpeed;
-				// Since time counts down, time/smoothMove falls from 1 to 0, and Lerp(from, to, t)
-				// starts at to and moves toward from.
-				ScrollRect.content.localPosition=Vector3.Lerp (from, to, time / smoothMove);
+				// Since time counts down, time/smoothMove falls from 1 to 0, and Lerp(to, from, t)
+				// starts at from and moves toward to.
+				ScrollRect.content.localPosition=Vector3.Lerp (to, from, time / smoothMove);
 				time -= Time.deltaTime;
 				if (time <= 0) {
 			
 					ScrollRect.content.localPosition=to;
 				}
 			}
-			// Runs every frame and overrides the Lerp above, so content sits at the target while
-			// isNeatly is true.
-			ScrollRect.content.localPosition = to;
+			else
+			{
+				// Once the snap is done, content sits at the target while isNeatly is true.
+				ScrollRect.content.localPosition = to;
+			}
 		}
 	}
 

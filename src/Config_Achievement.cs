@@ -21,9 +21,10 @@ public class Config_Achievement
     {
         string test = Resources.Load<TextAsset>("Config").text;
 
-        // Records are separated by "|" and fields by ",". Empty pieces are dropped, so a trailing
-        // "|" or doubled separator adds no record.
-        string[] str = test.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
+        // Records are separated by "|" and fields by ",". The text is trimmed and empty pieces are
+        // dropped, so a trailing "|" (with or without a line break) or doubled separator adds no
+        // record.
+        string[] str = test.Trim().Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
 
 
         for (int i = 0; i < str.Length; i++)

@@ -26,20 +26,21 @@ public class CutMap : MonoBehaviour {
             }
         }
 
-        // Always takes child 0, since moving a child shifts the rest down. The loop runs
-        // childCount times, so a child outside every cell stays at index 0 and is tried again each
-        // time.
-        for(int l = transform.childCount;l>0;l--)
+        // Takes child k, since moving a child shifts the rest down. The loop runs childCount
+        // times; a child outside every cell stays, and k moves past it.
+        for(int l = transform.childCount, k = 0;l>0;l--)
         {
+            Transform piece = transform.GetChild(k);
             foreach(Transform child in Maps)
             {
-                if(new Bounds(Vector3.zero, Vector3.one* size /(float)count).Contains(child.InverseTransformPoint(transform.GetChild(0).position)))
+                if(new Bounds(Vector3.zero, Vector3.one* size /(float)count).Contains(child.InverseTransformPoint(piece.position)))
                 {
-                    transform.GetChild(0).parent = child;
+                    piece.parent = child;
                     break;
                 }
             }
-            
+            if (piece.parent == transform)
+                k++;
         }
     }
 }

@@ -739,10 +739,9 @@ class DBL {
     }
 
     public void Step29() {
-        // The bound is re-read on every pass, and the body increments it. For a positive
-        // SecondCounter the loop keeps running until the int wraps negative, after roughly 2^31
-        // passes. For 0 or below it does not run.
-        for (int a = 0; a < SecondCounter; a++) {
+        // The bound is read once, before the body increments SecondCounter, so the loop runs
+        // SecondCounter times. For 0 or below it does not run.
+        for (int a = 0, n = SecondCounter; a < n; a++) {
             SecondCounter++;
             Limit += SecondCounter;
         }

@@ -91,6 +91,8 @@ public class DebugProfile : MonoBehaviour
                 _GridIdx = GUI.SelectionGrid(new Rect(20, 170, 1500, 180), _GridIdx, smDesList.ToArray(), 6);
                 break;
             case (int)ResourcesType.Material:
+                // Scans the scene as the mesh tab does, since the list is built from its records.
+                CheckMesh();
                 List<string> mtDesList = MaterialList();
                 GUI.Label(new Rect(20, 130, 200, 45), "TotalUseMemorySize:" + _TotalMemorySize.ToString() + "M");
                 _GridIdx = GUI.SelectionGrid(new Rect(20, 170, 1500, 180), _GridIdx, mtDesList.ToArray(), 6);
@@ -170,12 +172,11 @@ public class DebugProfile : MonoBehaviour
                 continue;
             foreach (MeshRenderer mr in md.FoundInMeshRenders)
             {
-                // Reading .material makes a per-renderer copy of the shared material, so the
-                // listed textures and sizes refer to those copies.
-                if (mr == null || mr.material == null)
+                // The shared material is read, so no per-renderer copy is made.
+                if (mr == null || mr.sharedMaterial == null)
                     continue;
 
-                Texture tex = mr.material.mainTexture;
+                Texture tex = mr.sharedMaterial.mainTexture;
                 if (tex == null)
                     continue;
                 _Materials.Add(tex);
@@ -191,9 +192,9 @@ public class DebugProfile : MonoBehaviour
                 continue;
             foreach (SkinnedMeshRenderer smr in md.FoundInSkinnedMeshRenderer)
             {
-                if (smr == null || smr.material == null)
+                if (smr == null || smr.sharedMaterial == null)
                     continue;
-                Texture tex = smr.material.mainTexture;
+                Texture tex = smr.sharedMaterial.mainTexture;
                 if (tex == null)
                     continue;
                 _Materials.Add(tex);
@@ -208,8 +209,8 @@ public class DebugProfile : MonoBehaviour
 
     #region ====================Show Resources Function===========
     /// <summary>
-    /// Records each distinct shared mesh once. A renderer or filter is stored only on the first
-    /// sighting, so later objects sharing that mesh are not added to its lists.
+    /// Records each distinct shared mesh once, and every filter, renderer or skinned renderer that
+    /// uses it, each once.
     /// </summary>
     void CheckMesh()
     {
@@ -225,6 +226,9 @@ public class DebugProfile : MonoBehaviour
                 meshDetails = new MeshDetails();
                 meshDetails._Mesh = m;
                 _ActiveMeshDetails.Add(meshDetails);
+            }
+            if (!meshDetails.FoundInMeshFilters.Contains(mf))
+            {
                 meshDetails.FoundInMeshFilters.Add(mf);
                 MeshRenderer mr = mf.gameObject.GetComponent<MeshRenderer>();
                 if (mr != null)
@@ -245,7 +249,9 @@ public class DebugProfile : MonoBehaviour
                 meshDetails = new MeshDetails();
                 meshDetails._Mesh = m;
                 _ActiveMeshDetails.Add(meshDetails);
-                
+            }
+            if (!meshDetails.FoundInSkinnedMeshRenderer.Contains(smr))
+            {
                 meshDetails.FoundInSkinnedMeshRenderer.Add(smr);
             }
         }

@@ -137,9 +137,9 @@ class EXL {
         textB = string.Format(textB,
             textB);
         flagD = flagE && flagF;
-        // The bound is read again on every pass, and the body raises counterF, so i never catches
-        // up. The loop keeps going until counterF wraps past int.MaxValue to a negative value.
-        for (int i = 0; i < counterF; i++) {
+        // The bound is read once, before the body raises counterF, so the loop runs counterF
+        // times.
+        for (int i = 0, n = counterF; i < n; i++) {
             counterF++;
             // Additions like this one are unchecked by default, so an overflowing sum wraps around
             // silently instead of throwing.

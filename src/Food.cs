@@ -1,7 +1,8 @@
 /*
  * A food item that records its starting parent and pose in Awake so Init can put it back after it
  * is eaten. Eaten flags it used, makes its body kinematic and turns off its colliders; Init clears
- * the flag, restores the pose, stills the body and re-enables the colliders.
+ * the flag, restores the pose, makes the body non-kinematic and still, and re-enables the
+ * colliders.
  */
 using UnityEngine;
 using Debug = UnityEngine.Debug;
@@ -45,6 +46,7 @@ class Food : AFood
         this.transform.localRotation = startLocalRotation;
         if (!Rigidbody)
             this.gameObject.AddComponent<Rigidbody>();
+        Rigidbody.isKinematic = false;
         Rigidbody.velocity = Vector3.zero;
         Rigidbody.angularVelocity = Vector3.zero;
         Rigidbody.centerOfMass = CenterOfMass;

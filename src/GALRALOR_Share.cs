@@ -50,9 +50,8 @@ public class GALRALOR_Share : MonoBehaviour
     {
         get
         {
-            // The getter always returns the screen size; the stored value from the setter is never
-            // read back.
-            return Screen.width;
+            // The screen size until a width is set.
+            return capWidth > 0 ? capWidth : Screen.width;
         }
         set
         {
@@ -75,7 +74,7 @@ public class GALRALOR_Share : MonoBehaviour
     {
         get
         {
-            return Screen.height;
+            return capHeight > 0 ? capHeight : Screen.height;
         }
         set
         {
@@ -119,6 +118,7 @@ public class GALRALOR_Share : MonoBehaviour
             Debug.Log(ssname + " deleted first!");
         }
 
+        Texture2D shot = screenshot;
         if (ishoot)
         {
             // The previously active render texture is saved and restored so other rendering is not
@@ -131,16 +131,16 @@ public class GALRALOR_Share : MonoBehaviour
         }
         else
         {
-            // The field is replaced by the serialized fallback texture, so later captures call
-            // ReadPixels and Apply on it; that texture must be readable.
-            screenshot = noShootShare;
+            // The serialized fallback texture is written instead; the capture buffer is kept for
+            // later shots.
+            shot = noShootShare;
         }
 
-        screenshot.Apply();
+        shot.Apply();
 
 
         yield return 0;
-        byte[] bytes = screenshot.EncodeToPNG();
+        byte[] bytes = shot.EncodeToPNG();
         File.WriteAllBytes(sspath, bytes);
 
         imageUrl = sspath;

@@ -158,7 +158,7 @@ class GameMain : MonoBehaviour
         get
         {
             float ai = 0f;
-            foreach (Ball item in allBall)
+            foreach (Ball item in enemys)
             {
                 ai += item.Score;
             }
@@ -259,7 +259,7 @@ class GameMain : MonoBehaviour
             float z = centerPoint.z + radius * Mathf.Sin(360 * i / EnermyCount * 3.14f / 180);
 
             Ball Enemy = EnemyManager.Instance.Creat(0, new Vector3(x, 0, z), Vector3.zero);
-            SkinChangeManager.Instance.ChangeSkin(Enemy.gameObject, SkinChangeManager.Instance.GetSkin(UnityEngine.Random.Range(0, SkinChangeManager.Instance.SkinCount - 1)));
+            SkinChangeManager.Instance.ChangeSkin(Enemy.gameObject, SkinChangeManager.Instance.GetSkin(UnityEngine.Random.Range(0, SkinChangeManager.Instance.SkinCount)));
             enemys.Add(Enemy);
             allBall.Add(Enemy);
             // Enemies are spawned frozen; GameStart turns movement on and attaches their AI

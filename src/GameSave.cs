@@ -6,6 +6,7 @@
  * Exp also recomputes PlayerLevel.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class GameSave
@@ -157,24 +158,24 @@ public class GameSave
         {
             // With nothing stored the default is two days ago, so the first set always counts as a
             // new day.
-            nowDay = DateTime.Parse(PlayerPrefs.GetString("NowDays", DateTime.Now.AddDays(-2).ToString()));
+            nowDay = DateTime.Parse(PlayerPrefs.GetString("NowDays", DateTime.Now.AddDays(-2).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
             return nowDay;
         }
         set
         {
-            // Writes only when stored and new times are at least one full 24-hour span apart in
-            // either direction, and then also increments LoginCount; a stored 22:00 and a new
-            // 09:00 the next morning are 11 hours apart, so nothing changes. Dates go through
-            // DateTime.ToString and DateTime.Parse, which use the current culture's format.
+            // Writes only when stored and new times fall on different calendar days, in either
+            // direction, and then also increments LoginCount; a stored 22:00 and a new 09:00 the
+            // next morning count as a new day. Dates are written and read in the invariant
+            // culture's format, so a change of the device's language keeps them readable.
             nowDay = NowDays;
-            TimeSpan spn = new TimeSpan(nowDay.Ticks);
-            TimeSpan spn2 = new TimeSpan(value.Ticks);
+            TimeSpan spn = new TimeSpan(nowDay.Date.Ticks);
+            TimeSpan spn2 = new TimeSpan(value.Date.Ticks);
             TimeSpan span = spn.Subtract(spn2).Duration();
             Debug.Log(span.Days);
             if (span.Days >= 1)
             {
                 LoginCount++;
-                PlayerPrefs.SetString("NowDays", value.ToString());
+                PlayerPrefs.SetString("NowDays", value.ToString(CultureInfo.InvariantCulture));
                 PlayerPrefs.Save();
                 nowDay = value;
             }
@@ -190,7 +191,7 @@ public class GameSave
             // which starts as default(DateTime).
             if (PlayerPrefs.HasKey("RateShowTime"))
             {
-                Instance.rateShowTime = DateTime.Parse(PlayerPrefs.GetString("RateShowTime"));
+                Instance.rateShowTime = DateTime.Parse(PlayerPrefs.GetString("RateShowTime"), CultureInfo.InvariantCulture);
             }
             return Instance.rateShowTime;
         }
@@ -199,7 +200,7 @@ public class GameSave
             if (Instance.rateShowTime != value)
             {
                 Instance.rateShowTime = value;
-                PlayerPrefs.SetString("RateShowTime", Instance.rateShowTime.ToString());
+                PlayerPrefs.SetString("RateShowTime", Instance.rateShowTime.ToString(CultureInfo.InvariantCulture));
                 PlayerPrefs.Save();
             }
         }

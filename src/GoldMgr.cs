@@ -46,8 +46,8 @@ public class GoldMgr : MonoBehaviour
 
     }
     /// <summary>
-    /// Coins still queued when the panel was hidden go back to the spare list, and the counter
-    /// restarts from the saved diamond count.
+    /// Coins still queued when the panel was hidden go back to the spare list, their unplayed
+    /// tweens killed, and the counter restarts from the saved diamond count.
     /// </summary>
     void OnEnable()
     {
@@ -55,6 +55,7 @@ public class GoldMgr : MonoBehaviour
         {
             for (int i = 0; i < UseGold.Count; i++)
             {
+                UseGold[i].GetComponent<RectTransform>().DOKill();
                 UnGold.Add(UseGold[i]);
             }
             UseGold.Clear();
@@ -109,6 +110,8 @@ public class GoldMgr : MonoBehaviour
             }
             temp.SetActive(true);
             RectTransform rect = temp.GetComponent<RectTransform>();
+            // A reused coin still flying lands first, adding its gold, and its old tweens go.
+            rect.DOKill(true);
             // Each coin restarts at the template's anchored position, so reused coins fly from the
             // same spot.
             rect.anchoredPosition3D = item.GetComponent<RectTransform>().anchoredPosition3D;

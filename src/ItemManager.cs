@@ -72,6 +72,10 @@ public class ItemManager : MonoBehaviour
     internal AItem Creat(int id, Vector3 position, Vector3 angles, Vector3 velocity)
     {
         AItem obj = Creat(id, position, angles);
+        if (obj != null)
+        {
+            obj.GetComponent<Rigidbody>().velocity = velocity;
+        }
         return obj;
     }
 

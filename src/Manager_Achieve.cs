@@ -76,7 +76,11 @@ public class Manager_Achieve : ITaskManager
         
         Debug.Log(Time.time+"taskList数量" + TaskList.Count + "eventtypeList更新成就事件类型:" + aTaskEvent.TermType + " 值：" + aTaskEvent.EventValue);
         // Every task in the group for this event type compares itself with the event. An event
-        // type with no registered tasks throws here.
+        // type with no registered tasks is ignored.
+        if (!TaskList.ContainsKey(eventType))
+        {
+            return;
+        }
         for (int i = 0; i < TaskList[eventType].Count; i++)
         {
 

@@ -135,6 +135,7 @@ public class PlayerManager : MonoBehaviour
 	internal Ball Creat(int id, Vector3 position, Vector3 angles, Vector3 velocity)
 	{
 		Ball obj = Creat(id, position, angles);
+		obj.Movement.Rigidbody.velocity = velocity;
 		return obj as Ball;
 	}
 

@@ -117,6 +117,7 @@ public class RankManger : MonoBehaviour
                 {
                     RankList[i].GetComponentInChildren<Text>().text = "-" + GameSave.TempRank + "-  "
                             + NameManager.Instance.GetName(Ball_Name[rank]) + "  " + Ball_Name[rank].Radius.ToString("0.00") + "米";
+                    RankList[i].gameObject.SetActive(true);
                 }
             }
         }

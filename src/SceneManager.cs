@@ -213,11 +213,10 @@ class SceneManager : MonoBehaviour
     {
         //除了向0取整，还需要进行一道过滤，向负侧移动
         int baseP = Mathf.FloorToInt(sceneSize / 2) + sceneEdge;
-        // Floor gives the world cell, and the double modulo wraps it into 0..sceneSize-1 even for
-        // negative values before offsetting by baseP. Example: point 70, cellSize 60, sceneSize
-        // 10, sceneEdge 5 → floor 1 → 1 → 10 + 1 = 11, the same index CreatPart gives world cell
-        // 1.
-        int x = baseP + (Mathf.FloorToInt(point / cellSize) % sceneSize + sceneSize) % sceneSize;
+        // Floor gives the world cell, offset by baseP as in CreatPart. Example: point 70, cellSize
+        // 60, sceneSize 10, sceneEdge 5 → floor 1 → 10 + 1 = 11, and point -65 → floor -2 → 8, the
+        // same indices CreatPart gives world cells 1 and -2.
+        int x = baseP + Mathf.FloorToInt(point / cellSize);
         return x;
     }
     //返回更合适的食物

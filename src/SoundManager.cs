@@ -34,10 +34,10 @@ public class SoundManager : MonoBehaviour
     {
         get
         {
-            // The re-roll keeps the same clip from playing twice in a row; clipindex starts at 0,
-            // so the first pick is never clip 0.
+            // The re-roll keeps the same clip from playing twice in a row when there is more than
+            // one; clipindex starts at 0, so the first pick is then never clip 0.
             int index = Random.Range(0, clips.Length);
-            while (index == clipindex)
+            while (clips.Length > 1 && index == clipindex)
             {
                 index = Random.Range(0, clips.Length);
             }

@@ -56,8 +56,8 @@ public class TipManager : MonoBehaviour
         string str = string.Empty;
         Ball temp = null;
         // Iterates over a copy of the keys. When it reaches the killer, a previous kill at most 10
-        // seconds ago adds one to the streak and stops the scan; an older one resets the streak to
-        // 1.
+        // seconds ago adds one to the streak; an older one resets the streak to 1. Either way the
+        // scan stops there.
         foreach (var player in new List<Ball>(playersTimes.Keys))
         {
             if (player == killer)
@@ -78,6 +78,7 @@ public class TipManager : MonoBehaviour
                 {
                     continuousCount[temp] = 1;
                 }
+                break;
             }
 
         }

@@ -55,8 +55,8 @@ public class Transparent : MonoBehaviour {
             bool ishite = Physics.Linecast(item.transform.position, this.transform.position, out hit);
             if (ishite)
             {
-                // Throws if the hit collider has no parent transform.
-                flag = hit.collider.transform.parent.GetComponentInParent<Ball>() == null;
+                // A root-level collider has no ball above it, so it blocks too.
+                flag = hit.collider.transform.parent == null || hit.collider.transform.parent.GetComponentInParent<Ball>() == null;
             }
                 
             if (ishite&&flag)

@@ -156,18 +156,18 @@ internal class UI_GamePlay : AUIBase
         Vector2 endPosition = anchoredPosition + (Vector2.up + Vector2.right) * UnityEngine.Random.Range(80, 100);
 
         var tarfromAnchor = ShortcutExtensions46.DOAnchorPos(addRankImagerRectTransform, endPosition, 1f);
-        tarfromAnchor.SetAutoKill(false);
+        tarfromAnchor.SetAutoKill(true);
         tarfromAnchor.Pause();
         var tarfront = ShortcutExtensions46.DOFade(flowText, 0, 1.2f);
-        tarfront.SetAutoKill(false);
+        tarfront.SetAutoKill(true);
         tarfront.Pause();
         // The fade lasts 1.2 s against the 1 s move, so the pop-up is hidden only after it has
         // finished moving.
         tarfront.OnStepComplete(() => {
             AddScore.gameObject.SetActive(false);
         });
-        // Both tweens are created paused and without auto-kill, then started by their targets,
-        // which leaves them alive for reuse.
+        // Both tweens are created paused, then started by their targets, and killed once they
+        // finish, so each call's pair goes with it.
         flowText.DOPlay();
         AddScore.DOPlay();
     }

@@ -74,7 +74,12 @@ class UI_GameStart : AUIBase
 
     private void OnEnable()
     {
-        
+        // The tweens built on the last enable go before new ones are built.
+        up.DOKill();
+        down.DOKill();
+        Sound.DOKill();
+        BG.DOKill();
+        canvasGroup.DOKill();
         // Panels move to y -480 and 480 over 0.5 s; every tween is paused right after creation, so
         // nothing moves until a play call on its target.
         tweenerUp = up.DOAnchorPos3D(new Vector3(0, -480, 0), 0.5f);

@@ -32,12 +32,11 @@ internal class UI_Setting : AUIBase
 
     void Start()
     {
-        // The click changes the saved value but does not swap the visible button until the popup
-        // is enabled again.
-        voice[0].onClick.AddListener(() => { GameSave.Instance.GameVoice = false; });
-        voice[1].onClick.AddListener(() => { GameSave.Instance.GameVoice = true; });
-        music[0].onClick.AddListener(() => { GameSave.Instance.GameMusic = false; });
-        music[1].onClick.AddListener(() => { GameSave.Instance.GameMusic = true; });
+        // The click changes the saved value, then swaps the visible button to match it.
+        voice[0].onClick.AddListener(() => { GameSave.Instance.GameVoice = false; Init(); });
+        voice[1].onClick.AddListener(() => { GameSave.Instance.GameVoice = true; Init(); });
+        music[0].onClick.AddListener(() => { GameSave.Instance.GameMusic = false; Init(); });
+        music[1].onClick.AddListener(() => { GameSave.Instance.GameMusic = true; Init(); });
         exit.onClick.AddListener(OnExit);
         rate.onClick.AddListener(OnRate);
         InternationalizationFit();
@@ -89,11 +88,11 @@ internal class UI_Setting : AUIBase
     {//语言初始化
         if (SDKTool.Instance.IsTranslate())
         {//判断是否切换国际化
-            transform.Find("Title").GetComponent<Text>().text = "Pause";
+            transform.Find("Title").GetComponent<Text>().text = "Settings";
         }
         else
         {
-            transform.Find("Title").GetComponent<Text>().text = "暂停";
+            transform.Find("Title").GetComponent<Text>().text = "设置";
         }
       
     }

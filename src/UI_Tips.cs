@@ -34,9 +34,9 @@ internal class UI_Tips : AUIBase
 
     private void OpenUI()
     {
-        // A new tween is created on each open and close.
+        // A new tween is created on each open and close, and killed once it finishes.
         Tweener tweener = transform.Find("Root").DOScale(new Vector3(1, 1, 1), 0.5f)
-            .SetAutoKill(false).Pause();
+            .SetAutoKill(true).Pause();
         tweener.SetEase(Ease.OutBack);
         tweener.OnStepComplete(OnOpenComplete);
         // Takes the oldest queued text first.
@@ -94,7 +94,7 @@ internal class UI_Tips : AUIBase
     public void Close_UI()
     {
         Tweener tweener = transform.Find("Root").DOScale(new Vector3(0, 0, 0), 0.3f)
-            .SetAutoKill(false).Pause();
+            .SetAutoKill(true).Pause();
         tweener.OnStepComplete(OnBackComplete);
         transform.Find("Root").DOPlayForward();
     }

@@ -65,12 +65,15 @@ public class MatchTests
     [Fact]
     public void CrushingCountsKillsTellsOfThemAndCrownsTheLeader()
     {
-        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 10; show Canvas/UI_GamePlay; hunt 5; show Canvas/UI_GamePlay/Rank; inspect Manager/PlayerManager/400", seed: 2);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 10; show Canvas/UI_GamePlay; inspect Manager/PlayerManager/400; hunt 50", seed: 16);
         Assert.Contains("> Canvas/UI_GamePlay/Killer: 1", output);
-        Assert.Contains("> Canvas/UI_GamePlay/KillTips/Text: 玩家First_Blood\\n玩家碾碎了Seoyeon", output);
+        Assert.Contains("> Canvas/UI_GamePlay/KillTips/Text: 玩家First_Blood\\n玩家碾碎了阿杰", output);
         Assert.Contains("> Canvas/UI_GamePlay/Rank/Row3/Text: -5-  玩家  1.68米", GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 4));
-        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: 玩家  3.41米", output);
+        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: 玩家  1.73米", output);
         Assert.Matches(@"> Manager/PlayerManager/400: .*children=\[Root@\([^)]*\) Crown@", output);
+        // The player's next kill comes over 10 s later, after rivals' kills: no streak header.
+        Assert.Contains("玩家碾碎了Seoyeon", output);
+        Assert.DoesNotContain("Double_Kill\\n玩家碾碎了Seoyeon", output);
 
         string crushed = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30", seed: 3);
         int streak = crushed.IndexOf("飞鱼Double_Kill\\n飞鱼碾碎了玩家");
@@ -80,10 +83,10 @@ public class MatchTests
     [Fact]
     public void AiBallsEatCrushEachOtherAndTurnAtTheEdges()
     {
-        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 6);
-        Assert.Contains("大熊First_Blood\\n大熊碾碎了Hana", output);
-        Assert.Contains("Ava碾碎了Hana", output);
-        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: Ava  3.67米", output);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + "hunt 30; show Canvas/UI_GamePlay/Rank", seed: 7);
+        Assert.Contains("RenFirst_Blood\\nRen碾碎了Jiho", output);
+        Assert.Contains("Yuki碾碎了Seoyeon", output);
+        Assert.Contains("> Canvas/UI_GamePlay/Rank/Row0/Text: Minjun  5.17米", output);
 
         Ball ball = Kit.Ball(0, new Vector3(250, 0, 0));
         var ai = ball.gameObject.AddComponent<AIController>();
@@ -93,11 +96,18 @@ public class MatchTests
         ai.NowAnalyzePoint = new AnalyzePoint(target) { State = AnalyzePoint.AnalyzedState.Advance };
         MethodInfo update = typeof(AIController).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
         update.Invoke(ai, null);
-        Assert.Equal(new Vector3(0, 0, 50), ai.dir);
+        Assert.Equal(new Vector3(-50, 0, 0), ai.dir);
         ball.transform.position = new Vector3(250, 0, 250);
         target.transform.position = new Vector3(300, 0, 300);
         update.Invoke(ai, null);
         Assert.Equal(new Vector3(-50, 0, -50), ai.dir);
+        // A wandering ball in the corner keeps heading inward from frame to frame.
+        ai.NowAnalyzePoint = new AnalyzePoint(null);
+        for (int i = 0; i < 2; i++)
+        {
+            update.Invoke(ai, null);
+            Assert.True(ai.dir.x < 0 && ai.dir.z < 0, ai.dir.ToString());
+        }
         Object.DestroyImmediate(ball.gameObject);
         Object.DestroyImmediate(target.gameObject);
     }
@@ -118,6 +128,23 @@ public class MatchTests
         Assert.Contains(pointers.Zip(rivals), p => p.First < p.Second);
         Assert.Contains("outline=True", output);
         Assert.Contains("outline=False", Regex.Match(output, @"> Manager/EnemyManager/401:.*").Value);
+
+        // A root-level collider with no parent hides a ball as well.
+        var eye = new GameObject("Eye").AddComponent<Transparent>();
+        Ball ball = Kit.Ball(0, new Vector3(0, 0, -10));
+        GameObject hidden = Kit.Child(ball.gameObject, "Look/Body");
+        var outline = hidden.AddComponent<cakeslice.Outline>();
+        outline.enabled = false;
+        Kit.Set(ball, "body", hidden.transform.parent);
+        var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+        wall.transform.position = new Vector3(0, 0, -5);
+        eye.InitTransParent(new List<Ball> { ball });
+        Host.Frame();
+        Assert.True(outline.enabled);
+        foreach (Component part in new Component[] { eye, ball, wall })
+        {
+            Object.DestroyImmediate(part.gameObject);
+        }
     }
 
     [Fact]
@@ -137,8 +164,8 @@ public class MatchTests
         }
 
         save = GameRun.NewSave("DiamondCount=100");
-        string countdown = GameRun.Run(save, GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 60)) + "wait 1; show Canvas/UI_GameEnd; show Canvas/UI_Tips", seed: 5);
-        int last = countdown.IndexOf("玩家碾碎了小雨");
+        string countdown = GameRun.Run(save, GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 60)) + "wait 1; show Canvas/UI_GameEnd; show Canvas/UI_Tips", seed: 46);
+        int last = countdown.IndexOf("玩家碾碎了小明");
         Assert.True(last > 0 && countdown.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:29") > last, countdown);
         Assert.True(countdown.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:04") < countdown.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"));
         foreach (string line in new[] { "UI_GameEnd/Rank: 1", "UI_GameEnd/Gold: +50", "UI_GameEnd/Exp: +50经验", "UI_GameEnd/Counter/Text: 150", "UI_Tips/Root/Frame/Content: 获得第一名1次" })
@@ -154,9 +181,9 @@ public class MatchTests
     [Fact]
     public void ClearingEveryRivalEndsTheMatchBeforeTheCountdown()
     {
-        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 40)) + "wait 1; show Canvas/UI_GameEnd", seed: 36);
-        int last = output.IndexOf("玩家碾碎了Haruto");
-        Assert.True(output.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:13") < last && last < output.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"), output);
+        string output = GameRun.Run(GameRun.NewSave(), GameRun.Play + string.Concat(Enumerable.Repeat("hunt 5; show Canvas/UI_GamePlay/Time; ", 40)) + "wait 1; show Canvas/UI_GameEnd", seed: 54);
+        int last = output.IndexOf("玩家碾碎了Yuna");
+        Assert.True(output.IndexOf("> Canvas/UI_GamePlay/Time/Text: 00:22") < last && last < output.IndexOf("State_GamePlay 状态切换至 StateMachines.Game.State_GameResult"), output);
         Assert.Equal(6, Regex.Matches(output, "碾碎了(?!玩家)").Count);
         Assert.DoesNotContain("Time/Text: 00:0", output);
         Assert.Contains("> Canvas/UI_GameEnd/Rank: 1", output);

@@ -56,6 +56,14 @@ public class PoolTests
         Ball small = Kit.Ball(0, Vector3.zero), big = Kit.Ball(30, Vector3.zero);
         Assert.Equal(1, grid.GetFood(small).Score);
         Assert.Equal(27, grid.GetFood(big).Score);
+        // A ball on the negative side takes food from the cell CreatPart placed there.
+        big.transform.position = new Vector3(-65, 0, 0);
+        Assert.Equal(27, grid.GetFood(big).Score);
+        // Food eaten in one map is free to move again in the next.
+        Food eaten = grid.GetFood(small);
+        eaten.Eaten();
+        grid.NewScene(true);
+        Assert.False(eaten.Rigidbody.isKinematic);
         Object.DestroyImmediate(small.gameObject);
         Object.DestroyImmediate(big.gameObject);
         Object.DestroyImmediate(holder);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using StateMachines;
@@ -13,7 +14,7 @@ public class RuleTests
     public void AndroidSdkGatesRatingsAdsAndHours()
     {
         Kit.FreshSave();
-        PlayerPrefs.SetString("FirstStartTime", DateTime.Now.AddMinutes(-29).ToString());
+        PlayerPrefs.SetString("FirstStartTime", DateTime.Now.AddMinutes(-29).ToString(CultureInfo.InvariantCulture));
         var sdk = new GameObject("AndroidSDK").AddComponent<AndroidSDK>();
         bool Asks(AndroidSDK on, bool proactive)
         {
@@ -23,8 +24,12 @@ public class RuleTests
         }
         Assert.False(Asks(sdk, false));
         // Two days and three minutes: the gate counts all the minutes, not the minute component.
-        PlayerPrefs.SetString("FirstStartTime", DateTime.Now.AddDays(-2).AddMinutes(-3).ToString());
+        PlayerPrefs.SetString("FirstStartTime", DateTime.Now.AddDays(-2).AddMinutes(-3).ToString(CultureInfo.InvariantCulture));
         Assert.Equal(new[] { true, true, true, false }, new[] { Asks(sdk, false), Asks(sdk, false), Asks(sdk, false), Asks(sdk, false) });
+        // A rating with no callback waiting is saved too.
+        sdk.Rate(null, true);
+        sdk.gameObject.SendMessage("RateBlock");
+        Assert.Equal("True", PlayerPrefs.GetString("IsRated"));
         var rated = new List<bool>();
         sdk.Rate(rated.Add, true);
         sdk.gameObject.SendMessage("RateBlock");
@@ -89,15 +94,21 @@ public class RuleTests
         Assert.Equal(new[] { true, false }, heard);
         save.OnVoiceChange = before;
 
-        DateTime now = DateTime.Now;
+        // A date stored at 22:00 is read back after the device's language changed; 09:00 the next
+        // morning is a new login day.
+        DateTime now = DateTime.Today.AddHours(22);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         save.NowDays = now;
         Assert.Equal(1, save.LoginCount);
-        save.NowDays = now.AddHours(23);
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        save.NowDays = now.AddHours(1);
         Assert.Equal(1, save.LoginCount);
-        Assert.Equal(now.ToString(), save.NowDays.ToString());
-        save.NowDays = now.AddHours(25);
+        Assert.Equal(now, save.NowDays);
+        save.NowDays = now.AddHours(11);
         Assert.Equal(2, save.LoginCount);
-        Assert.Equal(now.AddHours(25).ToString(), save.NowDays.ToString());
+        Assert.Equal(now.AddHours(11), save.NowDays);
+        CultureInfo.CurrentCulture = culture;
     }
 
     [Fact]
@@ -137,6 +148,17 @@ public class RuleTests
         Assert.Equal(",910,", GameSave.Instance.CompeleteAchievement);
         Assert.Equal(3, task.NowEvent.EventValue);
 
+        // An event that no achievement tracks is ignored; a config ending in "|" and a line break
+        // loads its records.
+        achieve.UpdateManagerTask(new Event_Goal(1, IEventType.None));
+        Host.RegisterResource("Config", new TextAsset("951,A,Crush 1,0,1,10,0,1|\n952,B,Crush 2,0,2,10,0,1|\n"));
+        Config_Achievement.Instance().LoadConfig();
+        List<ITask> loaded = achieve.GetTaskList(IEventType.None);
+        Assert.Equal(2, loaded.Count);
+        foreach (ITask loadedTask in new List<ITask>(loaded))
+        {
+            achieve.RemoveTask(loadedTask);
+        }
         achieve.RemoveTask(task);
         UI_GameEnd.current = before;
         UnityEngine.Object.DestroyImmediate(canvas);

@@ -76,10 +76,11 @@ public class ScreenTests
     {
         string save = GameRun.NewSave();
         string output = GameRun.Run(save, "wait 3; open UI_Setting; show Canvas/UI_Setting; click Canvas/UI_Setting/musicOn; click Canvas/UI_Setting/voiceOn; "
-            + "click Canvas/UI_Setting/ExitBtn; inspect Canvas/UI_Setting; open UI_Setting; inspect Canvas/UI_Setting; click Canvas/UI_Setting/RateBtn; "
+            + "inspect Canvas/UI_Setting; click Canvas/UI_Setting/ExitBtn; inspect Canvas/UI_Setting; open UI_Setting; inspect Canvas/UI_Setting; click Canvas/UI_Setting/RateBtn; "
             + GameRun.Play + "open UI_Win; show Canvas/UI_Win; inspect Manager/EnemyManager; wait 1; inspect Manager/EnemyManager; click Canvas/UI_Win/ContinueBtn; wait 1; inspect Manager/EnemyManager; inspect Manager/PlayerManager; inspect Manager/NameManager; wait 1; inspect Manager/EnemyManager", "zh_CN.UTF-8", 2);
-        Assert.Contains("> Canvas/UI_Setting/Title: 暂停", output);
+        Assert.Contains("> Canvas/UI_Setting/Title: 设置", output);
         Assert.Contains("> Canvas/UI_Setting/musicOn/Text: 开", output);
+        Assert.Matches(@"voiceOff@.*musicOff@", Regex.Match(output, "> Canvas/UI_Setting: active=True.*").Value);
         Assert.Contains("> Canvas/UI_Setting: active=False", output);
         Assert.Matches(@"> Canvas/UI_Setting: active=True .*voiceOff@.*musicOff@", output);
         Assert.Contains("GameMusic\tFalse\n", GameRun.Saved(save));

@@ -45,6 +45,8 @@ public class SdkTests
     {
         Kit.FreshSave();
         var sdk = new GameObject("AndroidSDK").AddComponent<AndroidSDK>();
+        // The first launch starts the timer, and the resume sent after Awake keeps it on.
+        Assert.True(sdk.if_timing);
         string activity = "Android com.unity3d.player.UnityPlayer.currentActivity.";
         string paid = null;
         string log = Kit.Capture(() =>
@@ -281,6 +283,7 @@ public class SdkTests
         go.SetActive(false);
         var share = go.AddComponent<GALRALOR_Share>();
         Kit.Set(share, "targettexture", new RenderTexture(64, 32, 0));
+        Kit.Set(share, "noShootShare", new Texture2D(8, 8));
         go.SetActive(true);
         Host.Frame();
 
@@ -311,6 +314,20 @@ public class SdkTests
         share.ShareCallBack("cancel");
         share.ShareCallBack("Success");
         Assert.Equal(new[] { "shot", "ok", "fail", "fail", "ok" }, calls);
+        // A share without a shot writes the fallback picture; a later shot still fills its own
+        // buffer.
+        share.StartShotScreen(null, null);
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal((8, 8), Kit.PngSize(shot));
+        share.StartShotScreen(null, null, () => calls.Add("shot"));
+        for (int i = 0; i < 5 && calls.Count < 6; i++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal((64, 32), Kit.PngSize(shot));
         Assert.Contains("Application.OpenURL itms-apps://itunes.apple.com/app/id42", Kit.Capture(() => share.OpenComments("42")));
         UnityEngine.Object.DestroyImmediate(go);
         UnityEngine.Object.DestroyImmediate(fresh);

@@ -34,7 +34,7 @@ public class ToolTests
         }
         Host.Frame();
         watches.Update(0.02f);
-        Assert.InRange(fps.Value, 499, 500);
+        Assert.InRange(fps.Value, 49, 50);
         float megabytes = UnityEngine.Profiling.Profiler.GetTotalAllocatedMemory() / 1048576f;
         Assert.InRange(float.Parse(memory.Value, System.Globalization.NumberStyles.Number), megabytes * 0.8f, megabytes * 1.2f);
         Assert.True((bool)flag.GetValue(profile));
@@ -110,7 +110,8 @@ public class ToolTests
 
         var world = new GameObject("World");
         var map = Kit.Child(world, "Map").AddComponent<CutMap>();
-        Transform near = Kit.Child(map.gameObject, "Near").transform, west = Kit.Child(map.gameObject, "West").transform, away = Kit.Child(map.gameObject, "Away").transform;
+        // The child outside every cell comes first, so the ones after it must still be moved.
+        Transform away = Kit.Child(map.gameObject, "Away").transform, near = Kit.Child(map.gameObject, "Near").transform, west = Kit.Child(map.gameObject, "West").transform;
         near.position = new Vector3(10, 0, 10);
         west.position = new Vector3(-50, 0, 20);
         away.position = new Vector3(200, 0, 0);
@@ -306,6 +307,9 @@ public class ToolTests
             Assert.InRange(run, 1, 2);
         }
         Assert.Equal(3, played.Distinct().Count());
+        // A single clip is played again rather than re-rolled for ever.
+        Kit.Set(sound, "clips", new[] { clips[0] });
+        Assert.True(System.Threading.Tasks.Task.Run(() => sound.NewClicp == sound.NewClicp).Wait(5000));
         GameSave.Instance.OnVoiceChange = null;
         GameSave.Instance.OnMusicChange = null;
         UnityEngine.Object.DestroyImmediate(go);

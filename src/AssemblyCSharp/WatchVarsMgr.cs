@@ -20,7 +20,7 @@ namespace AssemblyCSharp
         /// </summary>
         private const float _KBSize = 1024.0f*1024.0f;
         /// <summary>
-        /// Smoothed frame time, starting at 0.
+        /// Smoothed frame time, 0 until the first sample sets it.
         /// </summary>
         private float DeltaTime;
         private float time;
@@ -71,9 +71,10 @@ namespace AssemblyCSharp
             // Skipping zero avoids a division by zero when DeltaTime is still 0.
             if (fElapsed > 0)
             {
-                // Moves the average 10% toward this frame's elapsed time. Since it runs only every
-                // 10th frame, it smooths those samples: 0.02 after 0.01 becomes 0.011.
-                DeltaTime += (fElapsed - DeltaTime)*0.1f;
+                // The first sample sets the average; later ones move it 10% toward this frame's
+                // elapsed time. Since it runs only every 10th frame, it smooths those samples: 0.02
+                // after 0.01 becomes 0.011.
+                DeltaTime = DeltaTime == 0 ? fElapsed : DeltaTime + (fElapsed - DeltaTime)*0.1f;
                 // Truncated to an int: 0.011 s gives 90 FPS.
                 _FPS.Value = (int) (1.0f/DeltaTime);
             }

@@ -197,6 +197,26 @@ namespace DG.Tweening
             return count;
         }
 
+        /// <summary>
+        /// Kills the live tweens of a target; with complete, each one not yet at its forward end
+        /// first goes there, firing its callbacks.
+        /// </summary>
+        internal static int Kill(object target, bool complete)
+        {
+            int count = 0;
+            foreach (Tween t in tweens.Where(t => ReferenceEquals(t.target, target) && !t.killed).ToList())
+            {
+                if (complete && !(t.started && t.elapsed >= t.duration))
+                {
+                    t.forward = t.playing = true;
+                    t.Update(t.duration);
+                }
+                t.killed = true;
+                count++;
+            }
+            return count;
+        }
+
         internal static void Update(float deltaTime)
         {
             foreach (Tween t in tweens.ToList())
@@ -230,6 +250,11 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
             return DOTween.To(target, () => target.localScale, v => target.localScale = v, endValue, duration, Lerp3);
+        }
+
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
         }
 
         public static int DOPlay(this Component target)

@@ -33,9 +33,9 @@ namespace StateMachines.Game
             if (time>0)
             {
                 time-=deltaTime;
-                // Fires once: when time goes below zero, the outer check fails on every later
+                // Fires once: when time reaches zero or below, the outer check fails on every later
                 // frame.
-                if (time<0)
+                if (time<=0)
                 {
                     GoNext();
                 }
