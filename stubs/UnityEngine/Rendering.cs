@@ -96,23 +96,6 @@ namespace UnityEngine
             set { m_SharedMaterial = value; }
         }
 
-        /// <summary>
-        /// The renderer's own copy of its material, made on first use.
-        /// </summary>
-        public Material material
-        {
-            get
-            {
-                if (m_SharedMaterial == null || !m_SharedMaterial.instance)
-                {
-                    m_SharedMaterial = m_SharedMaterial == null ? new Material() : new Material(m_SharedMaterial);
-                    m_SharedMaterial.instance = true;
-                }
-                return m_SharedMaterial;
-            }
-            set { m_SharedMaterial = value; }
-        }
-
         internal virtual float Radius
         {
             get
@@ -255,17 +238,6 @@ namespace UnityEngine
     {
         [SerializeField]
         private Texture m_MainTexture;
-        internal bool instance;
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            m_MainTexture = source.m_MainTexture;
-        }
 
         public Texture mainTexture
         {
