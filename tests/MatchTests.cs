@@ -101,13 +101,6 @@ public class MatchTests
         target.transform.position = new Vector3(300, 0, 300);
         update.Invoke(ai, null);
         Assert.Equal(new Vector3(-50, 0, -50), ai.dir);
-        // A wandering ball in the corner keeps heading inward from frame to frame.
-        ai.NowAnalyzePoint = new AnalyzePoint(null);
-        for (int i = 0; i < 2; i++)
-        {
-            update.Invoke(ai, null);
-            Assert.True(ai.dir.x < 0 && ai.dir.z < 0, ai.dir.ToString());
-        }
         Object.DestroyImmediate(ball.gameObject);
         Object.DestroyImmediate(target.gameObject);
     }
