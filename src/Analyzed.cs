@@ -58,20 +58,20 @@ public class Analyzed
                         float Score=ls[0].Score;
                         // Grades by score: with a grade scale of 2, a score of 5 lands in bucket
                         // ceil(2.5) = 3.
-                        int Radius=TranslateGrade(Score);
-                        if(asset.ContainsKey(Radius)==false)
+                        int grade=TranslateGrade(Score);
+                        if(asset.ContainsKey(grade)==false)
                         {
-                            asset.Add(Radius, new List<Food>());
+                            asset.Add(grade, new List<Food>());
                         }
-                        asset[Radius].Add(ls[0]);
+                        asset[grade].Add(ls[0]);
                         ls.RemoveAt(0);
                     }
                 }
             }
         }
-        foreach (var op in asset.Keys)
+        foreach (var grade in asset.Keys)
         {
-            Debug.Log(asset.Count + "////////////" + asset[op].Count + "");
+            Debug.Log(asset.Count + "////////////" + asset[grade].Count + "");
         }
     }
     internal void InitAIBall(List<Ball> aiBalls)
@@ -84,15 +84,15 @@ public class Analyzed
     /// The argument is a score; rounding up puts any positive score up to one grade scale in grade
     /// 1.
     /// </summary>
-    private int TranslateGrade(float Radius)
+    private int TranslateGrade(float score)
     {
-        return Mathf.CeilToInt(Radius / RadiusGradeScale);
+        return Mathf.CeilToInt(score / RadiusGradeScale);
     }
     public AnalyzePoint Watched(Ball ball,float distance)
     {
         // Bucket ceiling: π·(Radius × BallCrash_SizeDifference)³ minus 1/RadiusGradeScale,
         // floored; buckets whose key exceeds it are skipped whole.
-        int ballradis = Mathf.FloorToInt(Mathf.Pow(ball.Radius*GameDefine.BallCrash_SizeDifference, 3)*3.1415926f-1/RadiusGradeScale);
+        int maxGrade = Mathf.FloorToInt(Mathf.Pow(ball.Radius*GameDefine.BallCrash_SizeDifference, 3)*3.1415926f-1/RadiusGradeScale);
         List<Food> canEatFood=new List<Food>();
         List<Ball> dangerBall=new List<Ball>();
         List<Ball> canEatBall = new List<Ball>();
@@ -120,7 +120,7 @@ public class Analyzed
         }
         foreach (var item in asset.Keys)
         {
-            if (ballradis < item)
+            if (maxGrade < item)
             {
                 continue;
             }
@@ -158,16 +158,16 @@ public class Analyzed
     {
         float distance = 0;
         float score=0;
-        float temp = ball.Score;
+        float ballScore = ball.Score;
         List<AnalyzePoint> advancePoint = new List<AnalyzePoint>();
-        List<AnalyzePoint> advancePoint2 = new List<AnalyzePoint>();
+        List<AnalyzePoint> preyPoint = new List<AnalyzePoint>();
         List<AnalyzePoint> runAwayPoint = new List<AnalyzePoint>();
         foreach (var item in canEatFood)
         {
             AnalyzePoint point = new AnalyzePoint(item);
             float PowerRedius = ApplicationMain.Instance.PowerFoodRedius;
             float PowerDistance = ApplicationMain.Instance.PowerFoodLength;
-            score = Mathf.Abs(temp - item.Score);
+            score = Mathf.Abs(ballScore - item.Score);
             distance = Mathf.Abs((item.transform.position - ball.transform.position).magnitude);
             float powerscore = score * PowerRedius;
             float powerdistance = distance * PowerDistance;
@@ -182,21 +182,21 @@ public class Analyzed
             AnalyzePoint point = new AnalyzePoint(item);
             float PowerRedius = ApplicationMain.Instance.PowerRedius;
             float PowerDistance = ApplicationMain.Instance.PowerDistance;
-            score = Mathf.Abs(temp - item.Score);
+            score = Mathf.Abs(ballScore - item.Score);
             distance = Mathf.Abs((item.transform.position - ball.transform.position).magnitude);
             float powerscore = score * PowerRedius;
             float powerdistance = distance * PowerDistance;
             float res = powerscore / powerdistance;
             point.Level = res;
             point.State = AnalyzePoint.AnalyzedState.Advance;
-            advancePoint2.Add(point);
+            preyPoint.Add(point);
         }
         foreach (var item in dangerBall)
         {
             AnalyzePoint point = new AnalyzePoint(item);
             float PowerRedius = ApplicationMain.Instance.PowerRedius;
             float PowerDistance = ApplicationMain.Instance.PowerDistance;
-            score = Mathf.Abs(temp - item.Score);
+            score = Mathf.Abs(ballScore - item.Score);
             distance = Mathf.Abs((item.transform.position - ball.transform.position).magnitude);
             float powerscore = score * PowerRedius;
             float powerdistance = distance * PowerDistance;
@@ -208,28 +208,28 @@ public class Analyzed
         // Ascending sort then reverse, so index 0 of each list holds its highest Level.
         advancePoint.Sort(new AnalyzePointComparer());
         advancePoint.Reverse();
-        advancePoint2.Sort(new AnalyzePointComparer());
-        advancePoint2.Reverse();
+        preyPoint.Sort(new AnalyzePointComparer());
+        preyPoint.Reverse();
         runAwayPoint.Sort(new AnalyzePointComparer());
         runAwayPoint.Reverse();
         // Gathers the top threat, top prey and top food, then returns whichever of those three has
         // the lowest Level.
-        List<AnalyzePoint> ld = new List<AnalyzePoint>();
+        List<AnalyzePoint> bestPoints = new List<AnalyzePoint>();
         if(runAwayPoint.Count!=0)
-            ld.Add(runAwayPoint[0]);
-        if(advancePoint2.Count != 0)
-            ld.Add(advancePoint2[0]);
+            bestPoints.Add(runAwayPoint[0]);
+        if(preyPoint.Count != 0)
+            bestPoints.Add(preyPoint[0]);
         if(advancePoint.Count != 0)
-            ld.Add(advancePoint[0]);
-        if(ld.Count==0)
+            bestPoints.Add(advancePoint[0]);
+        if(bestPoints.Count==0)
         {
             Debug.Log("无用"+ball.name+"  "+ball);
             // Default struct: Target null, Level 0 and State Advance (the first enum member), so
             // callers must test Target rather than State.
             return new AnalyzePoint();
         }
-        ld.Sort(new AnalyzePointComparer());
-        return ld[0];
+        bestPoints.Sort(new AnalyzePointComparer());
+        return bestPoints[0];
     }
     public class AnalyzePointComparer : IComparer<AnalyzePoint>
     {
