@@ -63,26 +63,26 @@ public class EnemyManager : MonoBehaviour
 
     internal Ball Creat(int id, Vector3 position, Vector3 angles)
     {
-        Ball obj = Managers[id].Creat(transform, position, angles) as Ball;
+        Ball ball = Managers[id].Creat(transform, position, angles) as Ball;
 
 
         // Random.Range with int bounds excludes the maximum, so the region is one of AreaCountry
         // values 0 to 3.
         AreaCountry CountID = (AreaCountry)UnityEngine.Random.Range(0, 4);
-        obj.AreaInfo = GenerateChineseWords.Instance().GenerateChineseWord(CountID);
+        ball.AreaInfo = GenerateChineseWords.Instance().GenerateChineseWord(CountID);
 
         if (OnCreatACar != null)
         {
             OnCreatACar();
         }
-        return obj as Ball;
+        return ball;
     }
 
     internal Ball Creat(int id, Vector3 position, Vector3 angles, Vector3 velocity)
     {
-        Ball obj = Creat(id, position, angles);
-        obj.Movement.Rigidbody.velocity = velocity;
-        return obj as Ball;
+        Ball ball = Creat(id, position, angles);
+        ball.Movement.Rigidbody.velocity = velocity;
+        return ball;
     }
 
     void Destory(Ball entity)

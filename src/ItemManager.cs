@@ -60,23 +60,23 @@ public class ItemManager : MonoBehaviour
         {
             return null;
         }
-        AItem obj = managers[id].Creat(transform, position, angles) as AItem;
-        obj.id = id;
+        AItem item = managers[id].Creat(transform, position, angles) as AItem;
+        item.id = id;
         if (OnCreatADiamonds != null)
         {
             OnCreatADiamonds();
         }
-        return obj;
+        return item;
     }
 
     internal AItem Creat(int id, Vector3 position, Vector3 angles, Vector3 velocity)
     {
-        AItem obj = Creat(id, position, angles);
-        if (obj != null)
+        AItem item = Creat(id, position, angles);
+        if (item != null)
         {
-            obj.GetComponent<Rigidbody>().velocity = velocity;
+            item.GetComponent<Rigidbody>().velocity = velocity;
         }
-        return obj;
+        return item;
     }
 
     internal void Destory(AItem entity)
@@ -105,8 +105,7 @@ public class ItemManager : MonoBehaviour
 
     internal int GetActiveCount(int id)
     {
-        int count = 0;
-        return count;
+        return 0;
     }
 
     internal bool IsCanCreat

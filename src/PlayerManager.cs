@@ -117,26 +117,26 @@ public class PlayerManager : MonoBehaviour
 
 	internal Ball Creat(int id, Vector3 position, Vector3 angles)
 	{
-		Ball obj = Managers[id].Creat(transform, position, angles) as Ball;
+		Ball ball = Managers[id].Creat(transform, position, angles) as Ball;
 
 		// The player always gets id 0, the china region and the saved name.
 		AreaPerson person = new AreaPerson(0, AreaCountry.china, GameSave.Instance.SaveName);
 
-		obj.AreaInfo = person;
+		ball.AreaInfo = person;
 
 		if (OnCreatPlayer != null)
 		{
 			OnCreatPlayer();
 		}
 
-		return obj as Ball;
+		return ball;
 	}
 
 	internal Ball Creat(int id, Vector3 position, Vector3 angles, Vector3 velocity)
 	{
-		Ball obj = Creat(id, position, angles);
-		obj.Movement.Rigidbody.velocity = velocity;
-		return obj as Ball;
+		Ball ball = Creat(id, position, angles);
+		ball.Movement.Rigidbody.velocity = velocity;
+		return ball;
 	}
 
 	internal void DestoryAll()
@@ -187,14 +187,11 @@ public class PlayerManager : MonoBehaviour
 	/// </summary>
 	internal Ball CreatCarFormID(int id)
 	{
-		Ball obj = Managers[id].Creat(transform, Vector3.zero, Vector3.zero) as Ball;
-
-		return obj as Ball;
+		return Managers[id].Creat(transform, Vector3.zero, Vector3.zero) as Ball;
 	}
 
 	internal Ball CreatCarFormID(int id, Transform trans)
 	{
-		Ball obj = Managers[id].Creat(trans, Vector3.zero, Vector3.zero) as Ball;
-		return obj as Ball;
+		return Managers[id].Creat(trans, Vector3.zero, Vector3.zero) as Ball;
 	}
 }
