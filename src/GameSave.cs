@@ -168,9 +168,9 @@ public class GameSave
             // next morning count as a new day. Dates are written and read in the invariant
             // culture's format, so a change of the device's language keeps them readable.
             nowDay = NowDays;
-            TimeSpan spn = new TimeSpan(nowDay.Date.Ticks);
-            TimeSpan spn2 = new TimeSpan(value.Date.Ticks);
-            TimeSpan span = spn.Subtract(spn2).Duration();
+            TimeSpan storedDay = new TimeSpan(nowDay.Date.Ticks);
+            TimeSpan newDay = new TimeSpan(value.Date.Ticks);
+            TimeSpan span = storedDay.Subtract(newDay).Duration();
             Debug.Log(span.Days);
             if (span.Days >= 1)
             {
@@ -307,8 +307,7 @@ public class GameSave
         {
             if (PlayerPrefs.HasKey("CompeleteAchievement"))
             {
-                string strs = PlayerPrefs.GetString("CompeleteAchievement", string.Empty);
-                return strs;
+                return PlayerPrefs.GetString("CompeleteAchievement", string.Empty);
             }
             return string.Empty;
         }
@@ -318,8 +317,7 @@ public class GameSave
             // another setter or when Unity saves on quit.
             if (value != CompeleteAchievement)
             {
-                string strs = value;
-                PlayerPrefs.SetString("CompeleteAchievement", strs);
+                PlayerPrefs.SetString("CompeleteAchievement", value);
             }
         }
     }
@@ -451,8 +449,7 @@ public class GameSave
         {
             if (PlayerPrefs.HasKey("GotGoldSkin"))
             {
-                string strs = PlayerPrefs.GetString("GotGoldSkin", string.Empty);
-                return strs;
+                return PlayerPrefs.GetString("GotGoldSkin", string.Empty);
             }
             return string.Empty;
         }
@@ -462,8 +459,7 @@ public class GameSave
             // no Save call.
             if (value != GotGoldSkin)
             {
-                string strs = value;
-                PlayerPrefs.SetString("GotGoldSkin", strs);
+                PlayerPrefs.SetString("GotGoldSkin", value);
             }
         }
     }
