@@ -93,13 +93,13 @@ class GameMain : MonoBehaviour
             float exp = 20 * Mathf.Pow(1.414f, i);
             if (i > 0)
                 exp += expConfigs[i - 1].exp;
-            // abc approximates the digit count of exp; it is used to keep only the two leading
+            // digits approximates the digit count of exp; it is used to keep only the two leading
             // significant digits.
-            int abc = Mathf.RoundToInt(Mathf.Log10(exp) + 0.5f);
-            // For example, exp 1234 gives abc 4, so it is rounded to the nearest hundred: 1200.
+            int digits = Mathf.RoundToInt(Mathf.Log10(exp) + 0.5f);
+            // For example, exp 1234 gives digits 4, so it is rounded to the nearest hundred: 1200.
             // Values below 1000 are rounded to the nearest ten instead.
-            if (abc > 2)
-                exp = Mathf.RoundToInt(exp / Mathf.Pow(10, abc - 2)) * Mathf.Pow(10, abc - 2);
+            if (digits > 2)
+                exp = Mathf.RoundToInt(exp / Mathf.Pow(10, digits - 2)) * Mathf.Pow(10, digits - 2);
             else
                 exp = Mathf.RoundToInt(exp / 10) * 10;
             // The rounded value, not the raw sum, is what the next step builds on, so rounding
@@ -145,8 +145,7 @@ class GameMain : MonoBehaviour
     public  float AllSocre
     {
         get { 
-            float AllScore = sceneManager.AllSocre;
-            return AllScore; 
+            return sceneManager.AllSocre;
         }
        
     }
