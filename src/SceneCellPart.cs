@@ -69,27 +69,27 @@ class SceneCellPart : AEntity, IComparer<Food>
         // Picks the largest active, unused food strictly smaller than Radius, keeping the earliest
         // on ties; with radii 0.5, 1.2 and 2 and a limit of 1.5 it returns the 1.2 one, and null
         // when none qualify.
-        int en = -1;
+        int bestIndex = -1;
         for (int i = 0; i < foods.Count; i++)
         {
             if (Foods[i].gameObject.activeInHierarchy && !Foods[i].used && Foods[i].Radius < Radius)
             {
-                if (en >= 0)
+                if (bestIndex >= 0)
                 {
-                    if (foods[i].Radius > foods[en].Radius)
+                    if (foods[i].Radius > foods[bestIndex].Radius)
                     {
-                        en = i;
+                        bestIndex = i;
                     }
                 }
                 else
                 {
-                    en = i;
+                    bestIndex = i;
                 }
             }
         }
-        if (en >= 0)
+        if (bestIndex >= 0)
         {
-            return foods[en];
+            return foods[bestIndex];
         }
         else
         {

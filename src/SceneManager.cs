@@ -50,18 +50,18 @@ class SceneManager : MonoBehaviour
     {
         get
         {
-            float num = 0;
+            float total = 0;
             if (partMap != null)
             {
                 for (int i = 0; i < sceneSize + sceneEdge * 2; i++)
                 {
                     for (int j = 0; j < sceneSize + sceneEdge * 2; j++)
                     {
-                        num += partMap[i, j].AllSocre;
+                        total += partMap[i, j].AllSocre;
                     }
                 }
             }
-            return num;
+            return total;
         }
     }
     /// <summary>
@@ -71,10 +71,10 @@ class SceneManager : MonoBehaviour
     {
         get
         {
-            float num = AllSocre;
-            num /= sceneSize;//这个面积大了一层
-            num /= sceneSize;
-            return num;
+            float cellScore = AllSocre;
+            cellScore /= sceneSize;//这个面积大了一层
+            cellScore /= sceneSize;
+            return cellScore;
         }
     }
     /// <summary>
@@ -216,8 +216,7 @@ class SceneManager : MonoBehaviour
         // Floor gives the world cell, offset by baseP as in CreatPart. Example: point 70, cellSize
         // 60, sceneSize 10, sceneEdge 5 → floor 1 → 10 + 1 = 11, and point -65 → floor -2 → 8, the
         // same indices CreatPart gives world cells 1 and -2.
-        int x = baseP + Mathf.FloorToInt(point / cellSize);
-        return x;
+        return baseP + Mathf.FloorToInt(point / cellSize);
     }
     //返回更合适的食物
     public Food GetFood(Ball ball)
