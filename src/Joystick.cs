@@ -88,26 +88,26 @@ public class Joystick : MonoBehaviour, IController
     {
         // Screen centre in pixels; the ring's local position is handled as an offset from this
         // point.
-        var target = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+        var screenCenter = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
         
         if (Input.GetKeyDown(KeyCode.Mouse0) && UIManager.Instance.IsTouchOutUI())
         {
-            dragRing.transform.localPosition = (Vector3)Input.mousePosition - target;
+            dragRing.transform.localPosition = Input.mousePosition - screenCenter;
         }
         // Each held frame rebuilds start_pos in screen pixels, clamps the drag to Range and
         // divides by it. With Range 200, a drag 300 px right gives moveDir (1, 0, 0) and puts the
         // knob 100 px right of the ring, since it moves half the clamped offset.
         if (Input.GetKey(KeyCode.Mouse0) && UIManager.Instance.IsTouchOutUI())
         {
-            start_pos = dragRing.GetComponent<RectTransform>().localPosition + target;
+            start_pos = dragRing.GetComponent<RectTransform>().localPosition + screenCenter;
             dragRing.gameObject.SetActive(true);
             dragBall.gameObject.SetActive(true);
             Vector2 pos = Input.mousePosition;
             Vector2 dir = pos - start_pos;
             dir = dir.normalized * Mathf.Min(dir.magnitude, this.Range);
             moveDir = new Vector3(dir.x / this.Range, 0, dir.y / this.Range);
-            dragBall.GetComponent<RectTransform>().localPosition = start_pos + dir / 2 - new Vector2(target.x, target.y);
+            dragBall.GetComponent<RectTransform>().localPosition = start_pos + dir / 2 - new Vector2(screenCenter.x, screenCenter.y);
             UpdateRotateY();
         }
         else
