@@ -51,7 +51,7 @@ class AssetsManager : MonoBehaviour
     /// then reports the value. The loop stops after the value reaches 1. With the tables already
     /// loaded this takes about twenty steps, roughly two seconds, before onFinish runs.
     /// </summary>
-    IEnumerator LoadMain(bool isLoad, GameEvent<float> showProgress, GameEvent onFinish)
+    IEnumerator LoadMain(bool isMatch, GameEvent<float> showProgress, GameEvent onFinish)
     {
         loaded = false;
 
@@ -62,7 +62,7 @@ class AssetsManager : MonoBehaviour
             {
                 if (TableManager.Instance == null)
                 {
-                    if (!isLoad)
+                    if (!isMatch)
                     {
                         TableManager.Load();
                     }
