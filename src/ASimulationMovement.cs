@@ -93,9 +93,9 @@ internal abstract class ASimulationMovement : AMovement
             float accY = 0;
             float accZ = 0;
             Vector3 localVelocity = LocalVelocity;
-            Vector3 velocityX = MaxLocalVelocity;
+            Vector3 maxLocalVelocity = MaxLocalVelocity;
             //x
-            if ((velocityX.x - localVelocity.x) * (-localVelocity.x) > 0)
+            if ((maxLocalVelocity.x - localVelocity.x) * (-localVelocity.x) > 0)
             {
                 if (rate.x > 0)
                 {
@@ -116,7 +116,7 @@ internal abstract class ASimulationMovement : AMovement
             }
 
             //y
-            if ((velocityX.y - localVelocity.y) * (-localVelocity.y) > 0)
+            if ((maxLocalVelocity.y - localVelocity.y) * (-localVelocity.y) > 0)
             {
                 if (rate.y > 0)
                 {
@@ -134,7 +134,7 @@ internal abstract class ASimulationMovement : AMovement
             }
 
             //z
-            if ((velocityX.z - localVelocity.z) * (-localVelocity.z) > 0)
+            if ((maxLocalVelocity.z - localVelocity.z) * (-localVelocity.z) > 0)
             {
                 if (rate.z > 0)
                 {

@@ -12,8 +12,7 @@ class CarMovement : ASimulationMovement
             {
                 return Vector3.zero;
             }
-            Vector3 tO = Vector3.up * Controller.GetRotateY();
-            return tO;
+            return Vector3.up * Controller.GetRotateY();
         }
     }
     internal override Vector3 MoveOrder
