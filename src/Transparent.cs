@@ -50,16 +50,16 @@ public class Transparent : MonoBehaviour {
         {
             Debug.DrawLine(item.transform.position, this.transform.position, Color.red);
             RaycastHit hit;
-            bool flag = false;
+            bool blocked = false;
             // Line from the ball to this object; the first collider hit decides.
             bool ishite = Physics.Linecast(item.transform.position, this.transform.position, out hit);
             if (ishite)
             {
                 // A root-level collider has no ball above it, so it blocks too.
-                flag = hit.collider.transform.parent == null || hit.collider.transform.parent.GetComponentInParent<Ball>() == null;
+                blocked = hit.collider.transform.parent == null || hit.collider.transform.parent.GetComponentInParent<Ball>() == null;
             }
                 
-            if (ishite&&flag)
+            if (ishite&&blocked)
             {
                 if (!last_obj.ContainsKey(item))
                 {
@@ -68,10 +68,10 @@ public class Transparent : MonoBehaviour {
                     last_obj.Add(item, hit.collider.gameObject);
 
                 }
-                string Name = last_obj[item].tag;
+                string blockerTag = last_obj[item].tag;
 
                 // Blockers tagged MainCamera or terrain do not light the outline.
-                if (Name!="MainCamera" && Name != "terrain")
+                if (blockerTag!="MainCamera" && blockerTag != "terrain")
                 {
                     item.GetComponentInChildren<cakeslice.Outline>().enabled = true;
                 }
