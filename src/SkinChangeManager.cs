@@ -38,11 +38,11 @@ class SkinChangeManager : MonoBehaviour
         return Skin[id];
     }
 
-    public void ChangeSkin(GameObject Rect,GameObject Skin)
+    public void ChangeSkin(GameObject target,GameObject Skin)
     {
         // Because shared assets are assigned, the target points at the skin's mesh and material
         // instead of making per-object copies.
-        Rect.GetComponentInChildren<MeshFilter>().sharedMesh = Skin.GetComponentInChildren<MeshFilter>().sharedMesh;
-        Rect.GetComponentInChildren<MeshRenderer>().sharedMaterial = Skin.GetComponentInChildren<MeshRenderer>().sharedMaterial;
+        target.GetComponentInChildren<MeshFilter>().sharedMesh = Skin.GetComponentInChildren<MeshFilter>().sharedMesh;
+        target.GetComponentInChildren<MeshRenderer>().sharedMaterial = Skin.GetComponentInChildren<MeshRenderer>().sharedMaterial;
     }
 }

@@ -39,14 +39,14 @@ public class SkinInfo : MonoBehaviour
     {
         if (int.Parse(gold.GetComponentInChildren<Text>().text) > GameSave.Instance.DiamondCount)
         {
-            var UIlock = (UI_Tips)UIManager.Instance.GetUI("UI_Tips", true);
-            UIlock.ShowText("金币不足");
+            var tips = (UI_Tips)UIManager.Instance.GetUI("UI_Tips", true);
+            tips.ShowText("金币不足");
         }
         else
         {
             GameSave.Instance.DiamondCount -= int.Parse(gold.GetComponentInChildren<Text>().text);
-            var UIlock = (UI_Tips)UIManager.Instance.GetUI("UI_Tips", true);
-            UIlock.ShowText("解锁成功");
+            var tips = (UI_Tips)UIManager.Instance.GetUI("UI_Tips", true);
+            tips.ShowText("解锁成功");
             if (UpdateGold != null) UpdateGold();
             if (GameSave.Instance.GotGoldSkin.IndexOf("," + ID + ",") <= -1)
             {
@@ -96,7 +96,7 @@ public class SkinInfo : MonoBehaviour
     {
         var uiAchieve = (UISelectAchieve)UIManager.Instance.GetUI("UI_Achieve", true);
         var per = (float)nowPoint / unlockPoint;
-        var test = $"{nowPoint}/{unlockPoint}";
-        uiAchieve.Select(instruct, per, test, Resources.Load<Sprite>("Skin/" + ID));
+        var progressText = $"{nowPoint}/{unlockPoint}";
+        uiAchieve.Select(instruct, per, progressText, Resources.Load<Sprite>("Skin/" + ID));
     }
 }
