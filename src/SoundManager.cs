@@ -74,9 +74,9 @@ public class SoundManager : MonoBehaviour
             BgMusic.Play();
         }
     }
-    void MusicCallBack(bool isbool)
+    void MusicCallBack(bool isOn)
     {
-        if (isbool)
+        if (isOn)
         {
             // 0 dB is full level and -80 dB is the mixer's floor, which silences the group.
             mixer.SetFloat("MusicVolume", 0.0f);
@@ -86,9 +86,9 @@ public class SoundManager : MonoBehaviour
             mixer.SetFloat("MusicVolume", -80);
         }
     }
-    void VoiceCallBack(bool isbool)
+    void VoiceCallBack(bool isOn)
     {
-        if (isbool)
+        if (isOn)
         {
             mixer.SetFloat("SFXVolume", 0.0f);
 
@@ -102,9 +102,9 @@ public class SoundManager : MonoBehaviour
     /// Works on MasterVolume, separate from the music and SFX parameters, so muting leaves those
     /// settings in place.
     /// </summary>
-    public void Mute(bool isbool)
+    public void Mute(bool mute)
     {
-        if (isbool)
+        if (mute)
         {
             mixer.SetFloat("MasterVolume", -80f);
         }
