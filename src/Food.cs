@@ -21,15 +21,15 @@ class Food : AFood
     public void Setup()
     {
         var boxs = GetComponentsInChildren<BoxCollider>();
-        float v = 0;
+        float volume = 0;
 
         var filters = GetComponentsInChildren<MeshFilter>();
         foreach (var item in filters)
         {
             Debug.LogError(MathTools.CalculateMeshVolume(item.sharedMesh, item.transform.lossyScale));
-            v += Mathf.Abs(MathTools.CalculateMeshVolume(item.sharedMesh, item.transform.lossyScale));
+            volume += Mathf.Abs(MathTools.CalculateMeshVolume(item.sharedMesh, item.transform.lossyScale));
         }
-        Score = Mathf.Max(2,v);
+        Score = Mathf.Max(2,volume);
     }
 
     private Transform parent;
@@ -60,8 +60,8 @@ class Food : AFood
     /// <param name="change"></param>
     internal void SetCollider(bool change)
     {
-        var cs = GetComponentsInChildren<Collider>(true);
-        foreach (var item in cs)
+        var colliders = GetComponentsInChildren<Collider>(true);
+        foreach (var item in colliders)
         {
             item.enabled = change;
         }
