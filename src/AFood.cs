@@ -32,9 +32,7 @@ abstract class AFood : AEntity
         }
         set
         {
-            float s = Mathf.Abs(value);
-            float av = s - score;
-            score =s;
+            score = Mathf.Abs(value);
         }
     }
 
