@@ -48,14 +48,14 @@ public class CameraMove : MonoBehaviour {
 	{
 		if (GameMain.Instance.Player != null)
 		{
-            // Growth factor: a Radius of 72 gives a = 1, which reaches distanceMax and angleMax.
-            // Lerp clamps a, so a larger radius stops changing the camera.
-            float a = GameMain.Instance.Player.Radius / 72f;
-            a = Mathf.Pow(a, GameDefine.HoleGrowRate);
+            // Growth factor: a Radius of 72 gives growth = 1, which reaches distanceMax and angleMax.
+            // Lerp clamps growth, so a larger radius stops changing the camera.
+            float growth = GameMain.Instance.Player.Radius / 72f;
+            growth = Mathf.Pow(growth, GameDefine.HoleGrowRate);
             float b = (GameMain.Instance.Player.transform.GetChild(0).localScale.magnitude/Mathf.Tan(Mathf.Deg2Rad* camera.fieldOfView * 0.75f));
             
-            float distance = Mathf.Lerp(this.distance, distanceMax, a);
-            float angle = Mathf.Lerp(this.angle, angleMax, a);
+            float distance = Mathf.Lerp(this.distance, distanceMax, growth);
+            float angle = Mathf.Lerp(this.angle, angleMax, growth);
 
 
 
