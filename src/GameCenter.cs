@@ -65,7 +65,7 @@ public class GameCenterManager
 		}
 	}
 
-    ILeaderboard obj;
+    ILeaderboard leaderboard;
 
     void Init () {
 		Social.localUser.Authenticate(HandleAuthenticated);
@@ -104,9 +104,9 @@ public class GameCenterManager
 			   InitCallback(true);
 				InitCallback=null;
 			}
-			obj =Social.CreateLeaderboard ();
-			obj.id = LeaderboardId;
-			obj.LoadScores (HandLoadleLeaderboard);
+			leaderboard =Social.CreateLeaderboard ();
+			leaderboard.id = LeaderboardId;
+			leaderboard.LoadScores (HandLoadleLeaderboard);
         } else {
 			// On failure the init callback is kept, so a later successful sign-in result would
 			// call it again with true.
@@ -124,14 +124,14 @@ public class GameCenterManager
 	public void HandLoadleLeaderboard(bool isbool)
 	{
 		if (isbool) {
-            rank = obj.localUserScore.rank;
-            localScore = obj.localUserScore.value;
+            rank = leaderboard.localUserScore.rank;
+            localScore = leaderboard.localUserScore.value;
 
-            if (obj.scores.Length > 0)
+            if (leaderboard.scores.Length > 0)
             {
                 // scores[0] is taken as the top score, which assumes the platform returns entries
                 // in rank order.
-                maxScore = obj.scores[0].value;
+                maxScore = leaderboard.scores[0].value;
             }
 		}
 	}
@@ -176,9 +176,9 @@ public class GameCenterManager
 		// reflect the new score.
 		if (success) {
 			uploadScoreCallback(true);
-          	obj =Social.CreateLeaderboard ();
-            obj.id = LeaderboardId;
-			obj.LoadScores (HandLoadleLeaderboard);
+          	leaderboard =Social.CreateLeaderboard ();
+            leaderboard.id = LeaderboardId;
+			leaderboard.LoadScores (HandLoadleLeaderboard);
 
 		} else {
 			uploadScoreCallback(false);
