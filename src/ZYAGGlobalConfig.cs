@@ -32,12 +32,12 @@ public class ZYAGGlobalConfig : ScriptableObject {
         // Zones are flattened into one list. Each platform entry is stamped with its zone's name
         // and type before encoding, which mutates the asset's entries.
         foreach (var zoneConfig in zoneConfigs) {
-            foreach (var config2 in zoneConfig.plaformConfigs) {
-                config2.zoneName = zoneConfig.zoneName;
-                config2.zoneType = zoneConfig.zoneType;
+            foreach (var platformConfig in zoneConfig.plaformConfigs) {
+                platformConfig.zoneName = zoneConfig.zoneName;
+                platformConfig.zoneType = zoneConfig.zoneType;
                 JsonData ptData = new JsonData();
                 ptData.SetJsonType(JsonType.Object);
-                config2.Encode(ptData);
+                platformConfig.Encode(ptData);
                 ptArrary.Add(ptData);
             }
         }
