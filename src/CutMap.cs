@@ -33,7 +33,7 @@ public class CutMap : MonoBehaviour {
             Transform piece = transform.GetChild(k);
             foreach(Transform child in Maps)
             {
-                if(new Bounds(Vector3.zero, Vector3.one* size /(float)count).Contains(child.InverseTransformPoint(piece.position)))
+                if(new Bounds(Vector3.zero, Vector3.one* size /count).Contains(child.InverseTransformPoint(piece.position)))
                 {
                     piece.parent = child;
                     break;
