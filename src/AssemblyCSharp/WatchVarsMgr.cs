@@ -94,11 +94,11 @@ namespace AssemblyCSharp
         private void Update_Mem(float fElapsed)
         {
             // Engine-reported bytes converted to MB: 52428800 becomes "50.00".
-            _TotalMemory.Value = string.Format("{0:N2}", (float)Profiler.GetTotalAllocatedMemory() / _KBSize);
-            _TotalReservedMemory.Value = string.Format("{0:N2}", (float)Profiler.GetTotalReservedMemory() / _KBSize);
-            _TotalUnusedReservedMemory.Value = string.Format("{0:N2}", (float)Profiler.GetTotalUnusedReservedMemory() / _KBSize);
-            _MonoHeapSize.Value = string.Format("{0:N2}", (float)Profiler.GetMonoHeapSize() / _KBSize);
-            _MonoUsedSize.Value = string.Format("{0:N2}", (float)Profiler.GetMonoUsedSize() / _KBSize);
+            _TotalMemory.Value = string.Format("{0:N2}", Profiler.GetTotalAllocatedMemory() / _KBSize);
+            _TotalReservedMemory.Value = string.Format("{0:N2}", Profiler.GetTotalReservedMemory() / _KBSize);
+            _TotalUnusedReservedMemory.Value = string.Format("{0:N2}", Profiler.GetTotalUnusedReservedMemory() / _KBSize);
+            _MonoHeapSize.Value = string.Format("{0:N2}", Profiler.GetMonoHeapSize() / _KBSize);
+            _MonoUsedSize.Value = string.Format("{0:N2}", Profiler.GetMonoUsedSize() / _KBSize);
         }
     }
 }
