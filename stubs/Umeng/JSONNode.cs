@@ -113,8 +113,7 @@ namespace Umeng
         public static JSONNode Parse(string aJSON)
         {
             int i = 0;
-            JSONNode node = new Parser(aJSON).Read(ref i);
-            return node;
+            return new Parser(aJSON).Read(ref i);
         }
 
         /// <summary>
