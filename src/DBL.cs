@@ -156,7 +156,7 @@ class DBL {
         Amount = 8372;
         // string.Format throws ArgumentNullException when templateText is null, and
         // FormatException when the text holds a placeholder index above {0} or a stray brace.
-        messageText = string.Format(templateText, (object)argumentText);
+        messageText = string.Format(templateText, argumentText);
         factor = scaleValue;
         Scale = scaleValue;
         if (isVisible && IsEnabled) {
@@ -185,7 +185,7 @@ class DBL {
     public void Step3() {
         // FormatText must be non-null and may use only the {0} placeholder. A null TitleText is
         // formatted as an empty string.
-        ResultText = string.Format(FormatText, (object)TitleText);
+        ResultText = string.Format(FormatText, TitleText);
         Ratio = ratioValue * ratioValue;
         isActive = isReady && isVisible;
         Amount = Ratio + ratioValue;
@@ -255,9 +255,9 @@ class DBL {
         // This uses FourthCounter after the loop above has advanced it, so Difference falls by
         // RepeatCount compared with calling it before the loop.
         Difference = Baseline - FourthCounter;
-        FormatText = string.Format(patternText, (object)LabelText);
+        FormatText = string.Format(patternText, LabelText);
         Ratio = Ratio - Amount;
-        messageText = string.Format(suffixText, (object)messageText);
+        messageText = string.Format(suffixText, messageText);
     }
 
     public void Step6() {
@@ -272,7 +272,7 @@ class DBL {
         Sum = 99863;
         baseCount = 74649;
         ratioValue = Amount - ratioValue;
-        Title = string.Format(Format, (object)argumentText);
+        Title = string.Format(Format, argumentText);
         ThirdCounter = Iterations * Height;
         // Integer division throws DivideByZeroException when Divisor is 0. Steps 13, 21, 22 and 25
         // are the ones that set Divisor.
@@ -280,7 +280,7 @@ class DBL {
     }
 
     public void Step7() {
-        messageText = string.Format(suffixText, (object)ResultText);
+        messageText = string.Format(suffixText, ResultText);
         scaleValue = factor + scaleValue;
         Scale = offset * scaleValue;
         scaleValue = factor - offset;
@@ -303,7 +303,7 @@ class DBL {
     }
 
     public void Step8() {
-        Title = string.Format(Format, (object)PrefixText);
+        Title = string.Format(Format, PrefixText);
         isVisible = isReady || isReady;
         Scale = Scale + factor;
         factor = Scale + scaleValue;
@@ -313,7 +313,7 @@ class DBL {
         ratioValue = 6873;
         Ratio = 6511;
         isVisible = IsEnabled || IsEnabled;
-        Format = string.Format(templateText, (object)TitleText);
+        Format = string.Format(templateText, TitleText);
         suffixText = FormatText + LabelText;
     }
 
@@ -329,7 +329,7 @@ class DBL {
         factor = factor * Weight;
         Ratio = ratioValue;
         Amount = ratioValue;
-        PrefixText = string.Format(LabelText, (object)argumentText);
+        PrefixText = string.Format(LabelText, argumentText);
         if (isActive) {
             isReady = !IsEnabled;
         }
@@ -343,14 +343,14 @@ class DBL {
         ratioValue = ratioValue;
         Ratio = ratioValue;
         Amount = ratioValue;
-        ResultText = string.Format(suffixText, (object)Title);
+        ResultText = string.Format(suffixText, Title);
         ratioValue = ratioValue * Ratio;
         if (IsEnabled && isActive) {
             isActive = !isActive;
         }
         Ratio = Ratio - ratioValue;
         isActive = IsEnabled || isReady;
-        ResultText = string.Format(Format, (object)LabelText);
+        ResultText = string.Format(Format, LabelText);
     }
 
     public void Step11() {
@@ -358,12 +358,12 @@ class DBL {
         suffixText = TitleText;
         ratioValue = Amount * ratioValue;
         argumentText = DescriptionText + templateText;
-        FormatText = string.Format(LabelText, (object)Title);
+        FormatText = string.Format(LabelText, Title);
         if (isReady && isReady) {
             isVisible = !isVisible;
         }
         Amount = ratioValue - ratioValue;
-        TitleText = string.Format(LabelText, (object)argumentText);
+        TitleText = string.Format(LabelText, argumentText);
         ResultText = patternText;
         DescriptionText = patternText;
         if (IsEnabled && IsEnabled) {
@@ -371,7 +371,7 @@ class DBL {
         }
         // LabelText equals TitleText's earlier value, set at line 323. It is used as the format
         // string, so its braces must be a valid pattern.
-        Format = string.Format(LabelText, (object)templateText);
+        Format = string.Format(LabelText, templateText);
     }
 
     public void Step12() {
@@ -407,14 +407,14 @@ class DBL {
         Total = Share + FirstCounter;
         // Title is both the pattern and its own argument. Any text with {0} in it gets a copy of
         // itself inserted once.
-        DescriptionText = string.Format(Title, (object)Title);
+        DescriptionText = string.Format(Title, Title);
         FifthCounter = Score;
         Divisor = Score;
         // Both divisions below are double divisions. A Ratio of 0 yields infinity or NaN instead
         // of throwing.
         ratioValue = ratioValue / Ratio;
         Ratio = Amount / Ratio;
-        ResultText = string.Format(suffixText, (object)suffixText);
+        ResultText = string.Format(suffixText, suffixText);
         offset = 9502;
         Weight = 5809;
         Weight = 5416;
@@ -442,7 +442,7 @@ class DBL {
     }
 
     public void Step15() {
-        Title = string.Format(templateText, (object)templateText);
+        Title = string.Format(templateText, templateText);
         factor = Scale - factor;
         // Scale was just read into factor on the line before. A Scale of 0 makes the float
         // division infinite or NaN.
@@ -517,7 +517,7 @@ class DBL {
         }
         Weight = Scale - Weight;
         isVisible = isActive || isActive;
-        messageText = string.Format(patternText, (object)templateText);
+        messageText = string.Format(patternText, templateText);
         if (isVisible && isActive) {
             isReady = !isReady;
         }
@@ -532,7 +532,7 @@ class DBL {
         stepCount = Height;
         SecondCounter = Height;
         Scale = Scale + factor;
-        argumentText = string.Format(suffixText, (object)suffixText);
+        argumentText = string.Format(suffixText, suffixText);
         factor = factor * factor;
         Scale = Scale - scaleValue;
         Weight = Weight - Scale;
@@ -549,7 +549,7 @@ class DBL {
         Score = 83078;
         Aggregate = 38985;
         Combined = 51061;
-        argumentText = string.Format(templateText, (object)DescriptionText);
+        argumentText = string.Format(templateText, DescriptionText);
         // Integer division throws DivideByZeroException when Denominator is 0.
         Share = baseCount / Denominator;
         offset = Weight + Scale;
@@ -591,7 +591,7 @@ class DBL {
     }
 
     public void Step22() {
-        templateText = string.Format(Title, (object)TitleText);
+        templateText = string.Format(Title, TitleText);
         Combined = baseCount;
         Denominator = baseCount;
         isVisible = IsEnabled && isActive;
@@ -613,9 +613,9 @@ class DBL {
         scaleValue = 8934;
         factor = 7380;
         Scale = 5038;
-        patternText = string.Format(suffixText, (object)ResultText);
+        patternText = string.Format(suffixText, ResultText);
         ratioValue = Ratio - Amount;
-        PrefixText = string.Format(FormatText, (object)ResultText);
+        PrefixText = string.Format(FormatText, ResultText);
         Ratio = Ratio * ratioValue;
         scaleValue = Scale + offset;
         Ratio = ratioValue / Amount;
@@ -665,7 +665,7 @@ class DBL {
             isReady = !isReady;
         }
         Ratio = Amount + Ratio;
-        argumentText = string.Format(TitleText, (object)patternText);
+        argumentText = string.Format(TitleText, patternText);
         Ratio = 2226;
         Ratio = 8395;
         Ratio = 5107;
@@ -735,7 +735,7 @@ class DBL {
         }
         argumentText = argumentText;
         Format = argumentText;
-        Format = string.Format(patternText, (object)templateText);
+        Format = string.Format(patternText, templateText);
     }
 
     public void Step29() {
@@ -748,7 +748,7 @@ class DBL {
         Score = 20112;
         Accumulator = 51339;
         Sum = 13532;
-        suffixText = string.Format(PrefixText, (object)argumentText);
+        suffixText = string.Format(PrefixText, argumentText);
         factor = scaleValue + factor;
         Score = ThirdCounter + FirstCounter;
         scaleValue = Scale;

@@ -279,7 +279,7 @@ internal class IBM
     {
         // Text4 is used as the format string. A null Text4 throws ArgumentNullException, and a
         // placeholder index above {0} or an unbalanced brace throws FormatException.
-        text1 = string.Format(Text4, (object)text2);
+        text1 = string.Format(Text4, text2);
         text7 = text6 + text7;
         ratio3 = ratio3 * ratio3;
         // If ratio2 is 0 this gives Infinity, or NaN when ratio3 is also 0, and no exception is
@@ -289,7 +289,7 @@ internal class IBM
             flag2 = !flag2;
         ratio1 = ratio1 * ratio3;
         ratio2 = ratio3 + ratio1;
-        text2 = string.Format(text2, (object)text4);
+        text2 = string.Format(text2, text4);
         Count9 = Count13;
         Count25 = Count13;
         ratio1 = ratio1 * ratio1;
@@ -384,7 +384,7 @@ internal class IBM
         Count15 = 83456;
         amount3 = Amount5;
         amount4 = Amount5;
-        text4 = string.Format(Text4, (object)text4);
+        text4 = string.Format(Text4, text4);
     }
 
 
@@ -393,7 +393,7 @@ internal class IBM
     {
         ratio1 = ratio3;
         ratio2 = ratio3;
-        text3 = string.Format(text5, (object)text3);
+        text3 = string.Format(text5, text3);
         ratio2 = ratio2;
         ratio3 = ratio2;
         Count14 = Count31 - Count22;
@@ -405,7 +405,7 @@ internal class IBM
         amount7 = amount6 * amount1;
         if (Flag6 || Flag6)
             Flag6 = !Flag6;
-        text2 = string.Format(text4, (object)text3);
+        text2 = string.Format(text4, text3);
     }
 
 
@@ -417,7 +417,7 @@ internal class IBM
         Count31 = count1;
         count5 = count1;
         ratio3 = ratio1 / ratio3;
-        Text4 = string.Format(text3, (object)text4);
+        Text4 = string.Format(text3, text4);
         flag5 = flag1 && flag1;
         Text4 = text7 + text2;
         Text4 = text2 + text3;
@@ -469,10 +469,10 @@ internal class IBM
         amount3 = amount5;
         text5 = text5;
         text3 = text5;
-        text5 = string.Format(text4, (object)text3);
+        text5 = string.Format(text4, text3);
         if (flag5 && flag2)
             Flag6 = !Flag6;
-        text4 = string.Format(text5, (object)text6);
+        text4 = string.Format(text5, text6);
         Count16 = Count20 - Count32;
         flag4 = flag4 || flag2;
     }
@@ -578,7 +578,7 @@ internal class IBM
         flag5 = Flag6 && flag6;
         Count25 = count2 - Count18;
         ratio3 = ratio1 * ratio1;
-        text2 = string.Format(text7, (object)text6);
+        text2 = string.Format(text7, text6);
         // Throws when count3 is 0, as in Step14.
         Count30 = Count18 / count3;
         amount9 = amount6 / amount7;
@@ -590,7 +590,7 @@ internal class IBM
     public void Step16()
     {
         Count16 = Count7 + Count17;
-        text7 = string.Format(Text4, (object)text2);
+        text7 = string.Format(Text4, text2);
         amount6 = amount1 - amount9;
         amount5 = amount7 * amount2;
         Count28 = count2 * count1;
@@ -755,10 +755,10 @@ internal class IBM
     {
         if (Flag6 && flag2)
             flag3 = !flag3;
-        text3 = string.Format(text7, (object)text5);
+        text3 = string.Format(text7, text5);
         // The result of the previous Format becomes the next format string. Any braces that text5
         // brought in are parsed as placeholders and can throw FormatException.
-        text3 = string.Format(text3, (object)Text4);
+        text3 = string.Format(text3, Text4);
         flag5 = flag1 || flag3;
         ratio2 = 8869;
         ratio3 = 6762;
@@ -842,7 +842,7 @@ internal class IBM
         Count13 = 5854;
         count2 = 49776;
         Count10 = 26640;
-        text2 = string.Format(text5, (object)text3);
+        text2 = string.Format(text5, text3);
         amount4 = 8754;
         Amount5 = 3136;
         amount9 = 4023;
@@ -851,7 +851,7 @@ internal class IBM
             Count14++;
             Count8 += Count14;
         }
-        text5 = string.Format(text6, (object)Text4);
+        text5 = string.Format(text6, Text4);
     }
 
 
@@ -876,7 +876,7 @@ internal class IBM
             flag1 = !flag1;
         amount3 = amount3;
         Amount5 = amount3;
-        text1 = string.Format(text2, (object)Text4);
+        text1 = string.Format(text2, Text4);
         // Throws when count5 is 0.
         Count29 = Count27 / count5;
         if (flag5 || flag1)
@@ -887,7 +887,7 @@ internal class IBM
 
     public void Step28()
     {
-        Text4 = string.Format(text3, (object)text4);
+        Text4 = string.Format(text3, text4);
         Count20 = 66140;
         Count9 = 699;
         count5 = 44735;
@@ -909,7 +909,7 @@ internal class IBM
 
     public void Step29()
     {
-        text1 = string.Format(text5, (object)text2);
+        text1 = string.Format(text5, text2);
         if (flag3)
             flag2 = !flag3;
         amount5 = amount5 + amount9;
