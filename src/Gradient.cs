@@ -55,8 +55,7 @@ public class Gradient : BaseMeshEffect
             UIVertex uiVertex = vertexs[i];
 
             // Example: bottom 0, top 40, a vertex at y = 10 gives t = 0.25.
-            Color32 cc =CenterColor(bottomColor, topColor, (uiVertex.position.y - bottomY) / uiElementHeight);
-            uiVertex.color = cc;
+            uiVertex.color = CenterColor(bottomColor, topColor, (uiVertex.position.y - bottomY) / uiElementHeight);
 
             vh.SetUIVertex(uiVertex, i);
         }
