@@ -119,57 +119,56 @@ internal class UI_GamePlay : AUIBase
 
     public void AddScore(float score, Vector3 worldPoint)
     {
-        Transform AddScore = null;
+        Transform popup = null;
         // Reuses the first inactive pop-up and only clones a new one when all are in use.
         foreach (var item in flowScores)
         {
             if(item.gameObject.activeInHierarchy == false)
             {
-                AddScore = item;
+                popup = item;
                 break;
             }
         }
-        if(AddScore == null)
+        if(popup == null)
         {
-             AddScore = Instantiate(addScore, transform);
-            flowScores.Add(AddScore);
+             popup = Instantiate(addScore, transform);
+            flowScores.Add(popup);
         }
-        AddScore.gameObject.SetActive(true);
-        AddScore.SetAsLastSibling();
+        popup.gameObject.SetActive(true);
+        popup.SetAsLastSibling();
 
         var camera = GameObject.Find("UICamera").GetComponent<Camera>();
         Vector2 anchoredPosition;
         Vector2 screenPoint = Camera.main.WorldToScreenPoint(worldPoint);
-        RectTransform canvasRenttr = transform as RectTransform;
         // Converts from the main camera's screen space into this panel's local space through the
         // UI camera.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(canvasRenttr, screenPoint, camera, out anchoredPosition);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(transform as RectTransform, screenPoint, camera, out anchoredPosition);
 
-        RectTransform addRankImagerRectTransform = AddScore as RectTransform;
-        addRankImagerRectTransform.anchoredPosition = new Vector2(anchoredPosition.x, anchoredPosition.y);
+        RectTransform popupRect = popup as RectTransform;
+        popupRect.anchoredPosition = new Vector2(anchoredPosition.x, anchoredPosition.y);
 
 
-        var flowText = AddScore.GetComponentInChildren<Text>();
+        var flowText = popup.GetComponentInChildren<Text>();
       flowText.color = Color.white;
         flowText.text = "+" + score.ToString("0.000") + "米";
         // Drifts diagonally up-right by 80 to 99 units; int Range excludes the upper bound.
         Vector2 endPosition = anchoredPosition + (Vector2.up + Vector2.right) * UnityEngine.Random.Range(80, 100);
 
-        var tarfromAnchor = ShortcutExtensions46.DOAnchorPos(addRankImagerRectTransform, endPosition, 1f);
-        tarfromAnchor.SetAutoKill(true);
-        tarfromAnchor.Pause();
-        var tarfront = ShortcutExtensions46.DOFade(flowText, 0, 1.2f);
-        tarfront.SetAutoKill(true);
-        tarfront.Pause();
+        var moveTween = ShortcutExtensions46.DOAnchorPos(popupRect, endPosition, 1f);
+        moveTween.SetAutoKill(true);
+        moveTween.Pause();
+        var fadeTween = ShortcutExtensions46.DOFade(flowText, 0, 1.2f);
+        fadeTween.SetAutoKill(true);
+        fadeTween.Pause();
         // The fade lasts 1.2 s against the 1 s move, so the pop-up is hidden only after it has
         // finished moving.
-        tarfront.OnStepComplete(() => {
-            AddScore.gameObject.SetActive(false);
+        fadeTween.OnStepComplete(() => {
+            popup.gameObject.SetActive(false);
         });
         // Both tweens are created paused, then started by their targets, and killed once they
         // finish, so each call's pair goes with it.
         flowText.DOPlay();
-        AddScore.DOPlay();
+        popup.DOPlay();
     }
     private void OnCompeleteAddScore()
     {
@@ -197,8 +196,7 @@ internal class UI_GamePlay : AUIBase
         time.GetComponentInChildren<Text>().text = string.Format("{0:D2}:{1:D2}", minnute, second);
 
         // Colour swings between red and white once per second through sin(timeCount·π).
-        Color color = Color.Lerp(Color.red, Color.white, Mathf.Sin(timeCount * Mathf.PI));
-        time.GetComponentInChildren<Text>().color = color;
+        time.GetComponentInChildren<Text>().color = Color.Lerp(Color.red, Color.white, Mathf.Sin(timeCount * Mathf.PI));
         return timeCount;
     }
   
