@@ -22,7 +22,7 @@ internal class UI_Tips : AUIBase
     /// <summary>
     /// True while no tip is on screen and the next one may open.
     /// </summary>
-    bool yes;
+    bool canOpen;
     #endregion
 
     #region -- 函数 --
@@ -44,7 +44,7 @@ internal class UI_Tips : AUIBase
         texts.RemoveAt(0);
         transform.Find("Root").DOPlayForward();
         // Blocks the next text until the close tween finishes.
-        yes = false;
+        canOpen = false;
     }
 
     void Awake()
@@ -53,7 +53,7 @@ internal class UI_Tips : AUIBase
         content = transform.Find("Root/Frame/Content").GetComponent<Text>();
         btn = transform.Find("Root/Frame/Btn").GetComponent<Button>();
         btn.onClick.AddListener(Close_UI);
-        yes = true;
+        canOpen = true;
     }
 
     void OnOpenComplete()
@@ -82,7 +82,7 @@ internal class UI_Tips : AUIBase
 
     void Update()
     {
-        if (texts.Count>0&&yes)
+        if (texts.Count>0&&canOpen)
         {
             OpenUI();
         }
@@ -101,10 +101,10 @@ internal class UI_Tips : AUIBase
 
     void OnBackComplete()
     {
-        if (yes==false)
+        if (canOpen==false)
         {
             // Only the close tween's callback lets the next text open.
-            yes = true;
+            canOpen = true;
         }
         // The popup hides only when the queue is empty; otherwise Update opens the next text.
         if (texts.Count==0)
