@@ -50,7 +50,7 @@ public class RankManger : MonoBehaviour
         // Takes GameMain's list itself, not a copy, so sorting here reorders allBall too. An
         // ascending sort by Score followed by Reverse puts the highest score first.
         Ball_Name = GameMain.Instance.allBall;
-        Ball_Name.Sort(new TaskIDSComparer());
+        Ball_Name.Sort(new ScoreComparer());
         Ball_Name.Reverse();//倒序
     }
     //获取玩家排名
@@ -58,17 +58,17 @@ public class RankManger : MonoBehaviour
     {
         // Returns the player's 1-based position and also stores it in GameSave.TempRank. A result
         // of 0 means the player is not in the list, and TempRank then keeps its old value.
-        int num = 0;
+        int rank = 0;
         for (int i = 0; i < Ball_Name.Count; i++)
         {
             if (Ball_Name[i] == GameMain.Instance.Player)
             {
                 GameSave.TempRank = i + 1;
-                num = i + 1;
+                rank = i + 1;
                 break;
             }
         }
-        return num;
+        return rank;
     }
     private void DateUpdate()
     {
@@ -122,9 +122,9 @@ public class RankManger : MonoBehaviour
             }
         }
         //设置冠军
-        foreach (Ball i in Ball_Name)
+        foreach (Ball ball in Ball_Name)
         {
-            i.FirstObj.SetActive(false);
+            ball.FirstObj.SetActive(false);
         }
         Ball_Name[0].FirstObj.SetActive(true);
     }
@@ -138,7 +138,7 @@ public class RankManger : MonoBehaviour
         DateUpdate();
     }
 
-    public class TaskIDSComparer : IComparer<Ball>
+    public class ScoreComparer : IComparer<Ball>
     {
         public int Compare(Ball x, Ball y)
         {
