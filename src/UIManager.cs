@@ -130,16 +130,16 @@ class UIManager : MonoBehaviour
     /// </summary>
     internal bool TouchUI()
     {
-        bool IsMouth = EventSystem.current.IsPointerOverGameObject();
+        bool isOverUI = EventSystem.current.IsPointerOverGameObject();
         for (int i = 0; i < Input.touchCount; i++)
         {
             if (EventSystem.current.IsPointerOverGameObject(Input.GetTouch(i).fingerId))
             {
-                IsMouth = true;
+                isOverUI = true;
                 break;
             }
         }
-        return IsMouth;
+        return isOverUI;
     }
 
     /// <summary>
