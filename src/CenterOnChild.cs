@@ -92,10 +92,10 @@ public class CenterOnChild : MonoBehaviour , IEndDragHandler, IDragHandler {
 		{
 			if (time > 0)
 			{
-				float smoothMove = Vector3.Distance (from, to) / correctSpeed;
-				// Since time counts down, time/smoothMove falls from 1 to 0, and Lerp(to, from, t)
+				float duration = Vector3.Distance (from, to) / correctSpeed;
+				// Since time counts down, time/duration falls from 1 to 0, and Lerp(to, from, t)
 				// starts at from and moves toward to.
-				ScrollRect.content.localPosition=Vector3.Lerp (to, from, time / smoothMove);
+				ScrollRect.content.localPosition=Vector3.Lerp (to, from, time / duration);
 				time -= Time.deltaTime;
 				if (time <= 0) {
 			
@@ -127,18 +127,18 @@ public class CenterOnChild : MonoBehaviour , IEndDragHandler, IDragHandler {
 
 	int FindPos()
 	{
-		int recent = -1;
+		int closest = -1;
 		float distance = float.MaxValue;
 		for (int i = 0; i < ScrollRect.content.childCount; i++)
 		{
             float d = Vector3.Distance (ScrollRect.content.GetChild (i).position, this.transform.position);
 			if (d < distance)
 			{
-				recent = i;
+				closest = i;
 				distance = d;
 			}
 		}
-		return recent;
+		return closest;
 	}
 
     /// <summary>
