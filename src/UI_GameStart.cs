@@ -135,8 +135,8 @@ class UI_GameStart : AUIBase
         int lv = GameSave.Instance.PlayerLevel;
         
         LVinfo.text = lv + string.Empty;
-        int a = GameMain.Instance.ExpConfigs[lv].exp;
-        Debug.Log( lv + string.Empty +a+ string.Empty +GameMain.Instance.ExpConfigs[lv + 1].exp);
+        int lvExp = GameMain.Instance.ExpConfigs[lv].exp;
+        Debug.Log( lv + string.Empty +lvExp+ string.Empty +GameMain.Instance.ExpConfigs[lv + 1].exp);
         return lv;
     }
     //添加按钮点击事件
@@ -286,10 +286,10 @@ class UI_GameStart : AUIBase
         SetExpItem(GameSave.Exp, GameMain.Instance.ExpConfigs[level].exp);
     }
     //设置EXP进度条的值
-    public void SetExpItem(int exp1, int exp2)
+    public void SetExpItem(int exp, int lvExp)
     {
         // Multiplying by 1.0f forces float division; integer 30 / 100 would give 0.
-        Expimage.fillAmount = (1.0f * exp1) / (1.0f * exp2);
+        Expimage.fillAmount = (1.0f * exp) / (1.0f * lvExp);
     }
 
     //音乐控制
