@@ -127,23 +127,23 @@ internal class UI_GameEnd : AUIBase
             WinText.gameObject.SetActive(true);
         }
         // Progress is built from saved totals after FirstCount has been raised for a first place.
-        Event_Goal eventGoal = new Event_Goal(GameSave.Instance.KillCount, IEventType.KillCount);
-        Event_Goal eventGoal1 = new Event_Goal(GameSave.Instance.FirstCount, IEventType.FirstCount);
-        Event_Goal eventGoal2 = new Event_Goal(GameSave.Instance.PlayeGameCOunt, IEventType.PlayeGameCOunt);
-        Event_Goal eventGoal3 = new Event_Goal(GameSave.Instance.PlayerLevel, IEventType.PlayerLevel);
-        Event_Goal eventGoal4 = new Event_Goal(GameSave.Instance.LoginCount, IEventType.TimeCount);
-        Manager_Achieve.Instance().UpdateManagerTask(eventGoal);
-        Manager_Achieve.Instance().UpdateManagerTask(eventGoal1);
-        Manager_Achieve.Instance().UpdateManagerTask(eventGoal2);
-        Manager_Achieve.Instance().UpdateManagerTask(eventGoal3);
-        Manager_Achieve.Instance().UpdateManagerTask(eventGoal4);
+        Event_Goal killGoal = new Event_Goal(GameSave.Instance.KillCount, IEventType.KillCount);
+        Event_Goal firstGoal = new Event_Goal(GameSave.Instance.FirstCount, IEventType.FirstCount);
+        Event_Goal playGoal = new Event_Goal(GameSave.Instance.PlayeGameCOunt, IEventType.PlayeGameCOunt);
+        Event_Goal levelGoal = new Event_Goal(GameSave.Instance.PlayerLevel, IEventType.PlayerLevel);
+        Event_Goal loginGoal = new Event_Goal(GameSave.Instance.LoginCount, IEventType.TimeCount);
+        Manager_Achieve.Instance().UpdateManagerTask(killGoal);
+        Manager_Achieve.Instance().UpdateManagerTask(firstGoal);
+        Manager_Achieve.Instance().UpdateManagerTask(playGoal);
+        Manager_Achieve.Instance().UpdateManagerTask(levelGoal);
+        Manager_Achieve.Instance().UpdateManagerTask(loginGoal);
     }
     internal void SignCompleteAchievement(Achievement achievement)
     {
-        string temp = achievement.Description;
+        string description = achievement.Description;
         UI_Tips ui_Tips = (UI_Tips)UIManager.Instance.GetUI("UI_Tips", true);
         Manager_Achieve.Instance().ReceiveReward(achievement.TaskId);
-        ui_Tips.ShowText(temp, achievement.TaskId);
+        ui_Tips.ShowText(description, achievement.TaskId);
     }
     public void UIGameEndExit()
     {
