@@ -44,8 +44,8 @@ public class ANameTitle: MonoBehaviour
             Vector2 localPos;
             // The anchor is raised by the world height of Root/Body, so the label sits above the
             // body.
-            Vector3 targetVec2 = new Vector3(target.transform.position.x, target.transform.position.y + target.transform.Find("Root/Body").lossyScale.y, target.transform.position.z);
-            Vector2 screenPos = Camera.main.WorldToScreenPoint(targetVec2);
+            Vector3 anchorPos = new Vector3(target.transform.position.x, target.transform.position.y + target.transform.Find("Root/Body").lossyScale.y, target.transform.position.z);
+            Vector2 screenPos = Camera.main.WorldToScreenPoint(anchorPos);
 
             RectTransformUtility.ScreenPointToLocalPointInRectangle(canvas.transform as RectTransform, screenPos, canvas.worldCamera, out localPos);
 
