@@ -47,16 +47,15 @@ public class GenerateChineseWords
         string str = Resources.Load<TextAsset>("Name/NameFiles").text;
         // Records are separated by '|', with fields id,region,name. Empty fields are dropped, so a
         // blank field moves the fields that follow it.
-        string[] strs = str.Split(new string[] { "|" }, System.StringSplitOptions.RemoveEmptyEntries);
-        foreach (string s in strs)
+        string[] records = str.Split(new string[] { "|" }, System.StringSplitOptions.RemoveEmptyEntries);
+        foreach (string s in records)
         {
-            string[] ss = s.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] fields = s.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
             AreaPerson temp;
-            AreaCountry AC = AreaCountry.None;
             // The area starts as None and is set only for the four known region tags; records with
             // other tags are built but never stored.
-            temp = new AreaPerson(int.Parse(ss[0]), AC, ss[2]);
-            switch (ss[1])
+            temp = new AreaPerson(int.Parse(fields[0]), AreaCountry.None, fields[2]);
+            switch (fields[1])
             {
                 case ("China"):
                     temp.mArea = AreaCountry.china;
