@@ -46,32 +46,32 @@ public class NameManager : MonoBehaviour
         // Flag index is china 0, japan 1, south_Korea 2, and west_Country a random 2 to 11, since
         // the int Random.Range excludes 12. The sprite is loaded from Resources under Flags/ with
         // that number.
-        int num;
+        int flagIndex;
         switch (ball.Area)
         {
             case AreaCountry.china:
-                num = 0;
+                flagIndex = 0;
                 break;
             case AreaCountry.japan:
-                num = 1;
+                flagIndex = 1;
                 break;
             case AreaCountry.south_Korea:
-                num = 2;
+                flagIndex = 2;
                 break;
             case AreaCountry.west_Country:
-                num = Random.Range(2, 12);
+                flagIndex = Random.Range(2, 12);
                 break;
             default:
-                num = 0;
+                flagIndex = 0;
                 break;
         }
 
         nametitle.gameObject.SetActive(true);
-        Debug.Log(num + "/" + ball.Name);
+        Debug.Log(flagIndex + "/" + ball.Name);
 
-        Sprite temp = Resources.Load<Sprite>("Flags/" + num.ToString());
+        Sprite flag = Resources.Load<Sprite>("Flags/" + flagIndex.ToString());
       // The tag prefab needs a child named Area with an Image, and a Text somewhere below it.
-      nametitle. transform.Find("Area").GetComponent<Image>().sprite = temp;
+      nametitle. transform.Find("Area").GetComponent<Image>().sprite = flag;
         nametitle.GetComponentInChildren<Text>().text = ball.Name;
         NameList.Add(ball, nametitle);
 
