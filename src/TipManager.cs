@@ -53,8 +53,8 @@ public class TipManager : MonoBehaviour
 
     public void AddTip(Ball killer, Ball victim)
     {
-        string str = string.Empty;
-        Ball temp = null;
+        string message = string.Empty;
+        Ball knownKiller = null;
         // Iterates over a copy of the keys. When it reaches the killer, a previous kill at most 10
         // seconds ago adds one to the streak; an older one resets the streak to 1. Either way the
         // scan stops there.
@@ -62,21 +62,21 @@ public class TipManager : MonoBehaviour
         {
             if (player == killer)
             {
-                temp = player;
+                knownKiller = player;
             }
-            if (temp != null)
+            if (knownKiller != null)
             {//碎了两次
                 if (Time.time - playersTimes[player] <= 10)
                 {
-                    continuousCount[temp]++;
+                    continuousCount[knownKiller]++;
                     break;
                 }
             }
-            if (temp != null)
+            if (knownKiller != null)
             {
                 if (Time.time - playersTimes[player] > 10)
                 {
-                    continuousCount[temp] = 1;
+                    continuousCount[knownKiller] = 1;
                 }
                 break;
             }
@@ -84,7 +84,7 @@ public class TipManager : MonoBehaviour
         }
 
         // A first-time killer starts at count 1; the -1 time is replaced on the next line.
-        if (temp == null)
+        if (knownKiller == null)
         {//第一次碎
             continuousCount.Add(killer, 1);
             playersTimes.Add(killer, -1);
@@ -102,25 +102,25 @@ public class TipManager : MonoBehaviour
         if (numTip > 1)
         {//连续击杀两次及以上(-1打印在记录表上)
             if (SDKTool.Instance.IsTranslate())
-                str = killer.Name + GameDefine.Kill_CONFIG[numTip - 1].TipEN;
+                message = killer.Name + GameDefine.Kill_CONFIG[numTip - 1].TipEN;
             else
-                str = killer.Name + GameDefine.Kill_CONFIG[numTip - 1].TipCN;
+                message = killer.Name + GameDefine.Kill_CONFIG[numTip - 1].TipCN;
         }
         else if (GameMain.Instance.GameDeadNum == 1)
         {//第一次破碎
             if (SDKTool.Instance.IsTranslate())
-                str = killer.Name + GameDefine.Kill_CONFIG[0].TipEN;
+                message = killer.Name + GameDefine.Kill_CONFIG[0].TipEN;
             else
-                str = killer.Name + GameDefine.Kill_CONFIG[0].TipCN;
+                message = killer.Name + GameDefine.Kill_CONFIG[0].TipCN;
         }
         // Any header is separated from the kill line by a newline.
-        if (str != string.Empty)
+        if (message != string.Empty)
         {
-            str += "\n";
+            message += "\n";
         }
-        str += killer.Name + "碾碎了" + victim.Name;
+        message += killer.Name + "碾碎了" + victim.Name;
 
-        AdMessageList(str);
+        AdMessageList(message);
     }
     private void AdMessageList(string message)
     {
