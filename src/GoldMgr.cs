@@ -76,13 +76,13 @@ public class GoldMgr : MonoBehaviour
                 if (Time.time - starTime > 0.1f)
                 {
                     starTime = Time.time;
-                    GameObject temp = UseGold[0];
+                    GameObject coin = UseGold[0];
                     // Plays the paused tween prepared in CreatGold; it was built with auto-kill
                     // off so it is still there to play.
-                    temp.GetComponent<RectTransform>().DOPlay();
+                    coin.GetComponent<RectTransform>().DOPlay();
                     Debug.Log(goldText.text);
                     UseGold.RemoveAt(0);
-                    UnGold.Add(temp);
+                    UnGold.Add(coin);
                 }
             }
             else
@@ -96,20 +96,20 @@ public class GoldMgr : MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            GameObject temp;
+            GameObject coin;
             if (UnGold.Count > 0)
             {
-                temp = UnGold[0];
+                coin = UnGold[0];
                 UnGold.RemoveAt(0);
-                UseGold.Add(temp);
+                UseGold.Add(coin);
             }
             else
             {
-                temp = GameObject.Instantiate(item, transform);
-                UseGold.Add(temp);
+                coin = GameObject.Instantiate(item, transform);
+                UseGold.Add(coin);
             }
-            temp.SetActive(true);
-            RectTransform rect = temp.GetComponent<RectTransform>();
+            coin.SetActive(true);
+            RectTransform rect = coin.GetComponent<RectTransform>();
             // A reused coin still flying lands first, adding its gold, and its old tweens go.
             rect.DOKill(true);
             // Each coin restarts at the template's anchored position, so reused coins fly from the
@@ -122,7 +122,7 @@ public class GoldMgr : MonoBehaviour
             tween.SetAutoKill(false);
             //绑定代理方法 动画播放完成后刷新变量数据
             tween.OnComplete(AddGold);
-            temp.transform.SetAsLastSibling();
+            coin.transform.SetAsLastSibling();
         }
 
         // Example: CreatGold(5) queues five coins. They launch about 0.1 seconds apart, and the
