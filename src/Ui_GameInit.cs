@@ -48,12 +48,12 @@ internal class Ui_GameInit : AUIBase
     }
 
     /// <summary>
-    /// CE selects the matchmaking caption and shows the progress slider; otherwise it shows the
+    /// matching selects the matchmaking caption and shows the progress slider; otherwise it shows the
     /// loading caption and hides the slider.
     /// </summary>
-    public void Init(bool CE)
+    public void Init(bool matching)
     {
-        InternationalizationFit(CE);
+        InternationalizationFit(matching);
     }
     
     public void ChangeSlider(float value)
@@ -61,22 +61,22 @@ internal class Ui_GameInit : AUIBase
         slider.value = value;
     }
 
-    private void InternationalizationFit(bool CE)
+    private void InternationalizationFit(bool matching)
     {
 
-        if (CE)
+        if (matching)
         {
-            ShowSlider(CE);
+            ShowSlider(matching);
             Loading.transform.Find("CN").GetComponent<Text>().text = "匹配中...";
             Loading.transform.Find("EN").GetComponent<Text>().text = "matching...";
         }
         else
         {
-            ShowSlider(CE);
+            ShowSlider(matching);
             Loading.transform.Find("CN").GetComponent<Text>().text = "加载中...";
             Loading.transform.Find("EN").GetComponent<Text>().text = "Loading...";
         }
-        // Help text is English when translation is on and Chinese otherwise, independent of CE.
+        // Help text is English when translation is on and Chinese otherwise, independent of matching.
         if (SDKTool.Instance.IsTranslate())
         {
             loadTitle.text = "Walkthrough";
